@@ -1,0 +1,9 @@
+namespace CCTK.UpdateSyscfg
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class FileTransfer
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using CCTK.DataClasses;
+
+using System.Windows;
+using System.Windows.Controls;
+
+namespace CCTK.UtilityClasses
+{
+    /// <summary>
+    /// Always returns the peak shift end hour template; the cast only checks the row type.
+    /// </summary>
+    public class PSEndHrTemplateSelector : DataTemplateSelector
+    {
+        public override DataTemplate SelectTemplate(object item, DependencyObject container)
+        {
+            FrameworkElement element = container as FrameworkElement;
+            if (element != null && item != null)
+            {
+                // The cast throws if the row is not a PeakShiftConfig, even though the value is
+                // unused.
+                PeakShiftConfig t = (PeakShiftConfig)item;
+                return element.FindResource("PSEndHrDataTemplate") as DataTemplate;
+            }
+            return base.SelectTemplate(item, container);
+        }
+    }
+}
