@@ -2,10 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 
-using Microsoft.Windows.Controls;
-using DataGridTextColumn = Microsoft.Windows.Controls.DataGridTextColumn;
-using DataGridCell = Microsoft.Windows.Controls.DataGridCell;
-
 namespace ControlLibrary.Controls.TorritixDataGrid
 {
     public class Torritix_DateTimeColumn : DataGridTextColumn

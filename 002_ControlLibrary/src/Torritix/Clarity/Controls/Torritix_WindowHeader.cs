@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Drawing;
 using System.Windows.Interop;
+using ControlLibrary.Commands;
 
 
 namespace Torritix.Clarity.Controls
