@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Automation.Peers;
 using ControlLibrary;
 using ControlLibrary.Controls;
+using Torritix.Clarity.Controls;
 using CCTK.DataClasses;
 
 namespace CCTK.Views

@@ -4,12 +4,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Torritix.CCTK.BusinessLogic;
 using Torritix.CCTK;
-using Torritix.CCTK.CommonLogic;
 using System.Data;
 using System.Globalization;
 using CCTK;
 using CCTK.UtilityClasses;
-using CCTK.DBConnect;
 
 namespace CCTK.NewViews.Popup
 {

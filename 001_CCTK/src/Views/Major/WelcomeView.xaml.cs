@@ -4,7 +4,6 @@ using CCTK.ViewModels;
 using Torritix.CCTK.BusinessLogic;
 using System;
 using ControlLibrary;
-using ControlLibrary.Controls.BasicControls;
 
 namespace CCTK.Views.Major
 {

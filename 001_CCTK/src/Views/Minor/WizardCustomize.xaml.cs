@@ -6,7 +6,6 @@ using System.Windows.Input;
 using CCTK.ViewModels;
 using ControlLibrary;
 using CCTK.DataClasses;
-using Microsoft.Windows.Controls;
 using ControlLibrary.Controls.TorritixDataGrid;
 
 namespace CCTK.Views.Minor
@@ -42,7 +41,7 @@ namespace CCTK.Views.Minor
             // Grid columns are not in the visual tree and do not inherit the DataContext, so each
             // one gets it copied here so bindings inside column templates can reach the view
             // model.
-            foreach (Microsoft.Windows.Controls.DataGridColumn aCol in uiDataGrid.Columns)
+            foreach (DataGridColumn aCol in uiDataGrid.Columns)
             {
                 aCol.SetValue(DataContextProperty, this.DataContext);
             }

@@ -41,8 +41,9 @@ namespace CCTK.Views.Minor
         }
 
         /// <summary>
-        /// Each export handler passes the file name box text, with null replaced by an empty
-        /// string, and shows any exception as an alert rather than letting it reach the dispatcher.
+        /// Each export handler passes the path chosen on the Select File page, with null replaced by
+        /// an empty string, and shows any exception as an alert rather than letting it reach the
+        /// dispatcher.
         /// </summary>
         private void Wizard_ExportIni(object sender, RoutedEventArgs e)
         {
@@ -50,7 +51,7 @@ namespace CCTK.Views.Minor
             {
                 // If the constructor found no view model, _viewmodel is null here and the
                 // resulting exception lands in the alert.
-                this._viewmodel.ExportIniConfigFile(this.uiInputFileName.Text ?? string.Empty);
+                this._viewmodel.ExportIniConfigFile(uiInputFileName.Text ?? string.Empty);
             }
             catch (Exception ex)
             {
@@ -62,7 +63,7 @@ namespace CCTK.Views.Minor
         {
             try
             {
-                this._viewmodel.ExportSelfContainedExecutable(this.uiInputFileName.Text ?? string.Empty);
+                this._viewmodel.ExportSelfContainedExecutable(uiInputFileName.Text ?? string.Empty);
             }
             catch (Exception ex)
             {
@@ -74,7 +75,7 @@ namespace CCTK.Views.Minor
         {
             try
             {
-                this._viewmodel.ExportReport(this.uiInputFileName.Text ?? string.Empty);
+                this._viewmodel.ExportReport(uiInputFileName.Text ?? string.Empty);
             }
             catch (Exception ex)
             {

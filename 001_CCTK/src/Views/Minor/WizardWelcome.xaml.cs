@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using CCTK.ViewModels;
 using ControlLibrary;
-using ControlLibrary.Controls.BasicControls;
 namespace CCTK.Views.Minor
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using CCTK.ViewModels;
@@ -82,7 +83,7 @@ namespace CCTK.Views.Minor
         {
              // A null or empty path means the dialog was cancelled and the text box is left as it
              // was.
-             string SelectedFile = App.Instance.ShowFileOpenDialog();
+             string SelectedFile = App.Instance.ShowFileOpenDialog().FirstOrDefault();
 
             if (!string.IsNullOrEmpty(SelectedFile))
             {

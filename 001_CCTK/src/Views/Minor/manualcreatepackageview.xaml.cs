@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -8,7 +9,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using ControlLibrary.Controls;
 using ControlLibrary.Controls.Dialog;
-using ControlLibrary.Controls.BasicControls;
 using Torritix.CCTK.BusinessLogic;
 using CCTK.DataClasses;
 using CCTK.ViewModels;
@@ -117,7 +117,7 @@ namespace CCTK.Views.Minor
         {
             // DataGrid columns do not inherit DataContext, so bindings inside column definitions
             // need it set explicitly.
-            foreach (Microsoft.Windows.Controls.DataGridColumn column in uiDataGrid.Columns)
+            foreach (DataGridColumn column in uiDataGrid.Columns)
             {
                 column.SetValue(DataContextProperty, DataContext);
             }
@@ -126,7 +126,7 @@ namespace CCTK.Views.Minor
         // updates the datacontext!
         void OptionsCollection_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            foreach (Microsoft.Windows.Controls.DataGridColumn column in uiDataGrid.Columns)
+            foreach (DataGridColumn column in uiDataGrid.Columns)
             {                
                 column.SetValue(DataContextProperty, DataContext);
             }
@@ -322,7 +322,7 @@ namespace CCTK.Views.Minor
                     
                     if (String.IsNullOrEmpty(file))
                     {                 
-                        String filename = App.Instance.ShowFileOpenDialog();
+                        String filename = App.Instance.ShowFileOpenDialog().FirstOrDefault();
 
                         if (!String.IsNullOrEmpty(filename))
                         {

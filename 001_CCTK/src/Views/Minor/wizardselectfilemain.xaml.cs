@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
@@ -80,7 +81,7 @@ namespace CCTK.Views.Minor
         private void OpenFileDialog(object sender, RoutedEventArgs e)
         {
             // An empty or null result means the dialog was cancelled, so the current text is kept.
-            string SelectedFile = App.Instance.ShowFileOpenDialog();
+            string SelectedFile = App.Instance.ShowFileOpenDialog().FirstOrDefault();
 
             if (!string.IsNullOrEmpty(SelectedFile))
             {

@@ -5,12 +5,10 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using CCTK.ViewModels;
-using CCTK.Models;
 using ControlLibrary.Controls;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using CCTK.Views;
-using CCTK.Services.Alert;
 
 namespace CCTK.Views.PopupContent
 {

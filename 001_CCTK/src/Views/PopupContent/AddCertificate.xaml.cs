@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using CCTK.DataClasses;
-using CCTK.UILogic;
 using Microsoft.VisualBasic;
 using Torritix.Clarity.Controls;
 

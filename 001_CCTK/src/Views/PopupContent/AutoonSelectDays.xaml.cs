@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using System.Windows;
 using CCTK.UtilityClasses;
-using CCTK.Constants;
 using ControlLibrary.Controls.Dialog;
 using CCTK.DataClasses;
 using System.Linq;

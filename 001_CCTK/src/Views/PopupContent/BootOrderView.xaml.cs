@@ -8,6 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Collections.ObjectModel;
+using System.Windows.Controls.Primitives;
 using CCTK.DataClasses;
 using Torritix.CCTK.BusinessLogic;
 using CCTK.ViewModels;

@@ -10,17 +10,13 @@ using System.Windows.Data;
 using ControlLibrary.Controls.Dialog;
 using Torritix;
 using Torritix.CCTK.BusinessLogic;
-using static Torritix.CCTK.Util.CommonUtil;
-using static Torritix.CCTK.Util.Constants;
 using static System.Net.Mime.MediaTypeNames;
-using static BCHelpers.SecurityLibrary;
 using System.CodeDom.Compiler;
 using CCTK.DataClasses;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 using System.Security.Policy;
 using CCTK.UtilityClasses;
-using static CCTK.Utility;
 
 
 namespace CCTK.Views.PopupContent

@@ -12,7 +12,6 @@ using System.Windows.Threading;
 using System.ComponentModel;
 using CCTK.ViewModels;
 using CCTK.DataClasses;
-using CCTK.Views.MainContent;
 using Torritix.Clarity.Controls;
 using ControlLibrary.Controls;
 using CCTK.UtilityClasses;

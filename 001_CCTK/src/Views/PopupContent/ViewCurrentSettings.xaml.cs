@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using ControlLibrary.Controls.TorritixDataGrid;
 using CCTK.DataClasses;
 using CCTK.ViewModels;
-using CCTK.BusinessLogic;
 using Torritix.CCTK.BusinessLogic;
 using ControlLibrary.Controls.Dialog;
 

@@ -12,9 +12,7 @@ using System.Security;
 using Torritix.Clarity.Controls;
 using System.Resources;
 using System.CodeDom;
-using CCTK.Views.UserControls;
 using System.Security.Policy;
-using System.ComponentModel.DataAnnotations;
 
 namespace CCTK.Views.PopupContent
 {
