@@ -9,6 +9,8 @@ namespace ControlLibrary.Controls.Dialog
         NoHeader,
         NoFooter,
         NoHeaderOrFooter,
-        NoHeaderOrFooterOrIcon
+        NoHeaderOrFooterOrIcon,
+        Input_Dialogue,
+        One_Button_No_Icon
     }
 }

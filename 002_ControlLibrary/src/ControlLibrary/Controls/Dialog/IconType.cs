@@ -1,7 +1,7 @@
 namespace ControlLibrary.Controls.Dialog
 {
     /// <summary>
-    /// None is last, so default(IconType) is Information, not None.
+    /// Information is value 0, so default(IconType) is Information, not None.
     /// </summary>
     public enum IconType
     {
@@ -9,6 +9,9 @@ namespace ControlLibrary.Controls.Dialog
         Warning,
         Failure,
         Success,
-        None
+        None,
+        MessageBox,
+        Blank,
+        Custom
     }
 }
