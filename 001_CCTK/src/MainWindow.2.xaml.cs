@@ -10,7 +10,7 @@ using ControlLibrary.Controls.Dialog;
 using CCTK.Views.Minor;
 using CCTK.Converters;
 using CCTK.Views.PopupContent;
-using ControlLibrary.Controls.BasicControls;
+using Torritix.Clarity.Controls;
 using ControlLibrary.Controls.TorritixDataGrid;
 using System.Windows.Automation.Peers;
 

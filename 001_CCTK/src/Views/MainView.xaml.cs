@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Automation.Peers;
 using ControlLibrary;
-using ControlLibrary.Controls;
+using Torritix.Clarity.Controls;
 using CCTK.DataClasses;
 
 namespace CCTK.Views

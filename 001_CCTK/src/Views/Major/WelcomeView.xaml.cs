@@ -4,7 +4,7 @@ using CCTK.ViewModels;
 using Torritix.CCTK.BusinessLogic;
 using System;
 using ControlLibrary;
-using ControlLibrary.Controls.BasicControls;
+using Torritix.Clarity.Controls;
 
 namespace CCTK.Views.Major
 {

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CCTK.ViewModels;
 using ControlLibrary;
-using ControlLibrary.Controls.BasicControls;
+using Torritix.Clarity.Controls;
 namespace CCTK.Views.Minor
 {
     /// <summary>

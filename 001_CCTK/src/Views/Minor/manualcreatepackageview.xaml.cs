@@ -8,7 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using ControlLibrary.Controls;
 using ControlLibrary.Controls.Dialog;
-using ControlLibrary.Controls.BasicControls;
+using Torritix.Clarity.Controls;
 using Torritix.CCTK.BusinessLogic;
 using CCTK.DataClasses;
 using CCTK.ViewModels;

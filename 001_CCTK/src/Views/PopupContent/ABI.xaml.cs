@@ -1,6 +1,5 @@
 using ControlLibrary.Controls;
 using ControlLibrary.Controls.TorritixDataGrid;
-using ControlLibrary.Controls.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

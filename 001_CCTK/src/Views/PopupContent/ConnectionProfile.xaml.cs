@@ -12,7 +12,6 @@ using System.Windows.Interop;
 using System.Security.Cryptography;
 using Torritix.CCTK.BusinessLogic;
 using System.Security.Cryptography.X509Certificates;
-using ControlLibrary.Helpers;
 
 namespace CCTK.Views.PopupContent
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Resources;
 using CCTK.Properties;
-using ControlLibrary.Views.LogWindow;
 using System.Windows.Threading;
 using System.IO;
 using Microsoft.Win32;
