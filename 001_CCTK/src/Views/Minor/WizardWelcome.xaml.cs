@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CCTK.ViewModels;
 using ControlLibrary;
+using Torritix.Clarity.Controls;
 namespace CCTK.Views.Minor
 {
     /// <summary>

@@ -9,6 +9,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using ControlLibrary.Controls;
 using ControlLibrary.Controls.Dialog;
+using Torritix.Clarity.Controls;
 using Torritix.CCTK.BusinessLogic;
 using CCTK.DataClasses;
 using CCTK.ViewModels;
