@@ -63,7 +63,9 @@ namespace CCTK.UpdateSyscfg
         public async Task<IFileTransferOperation> CreateOperationAsync(Uri remoteUri, string localPathName, IProgress<IFileTransferOperation> progress)
         {
             // Job creation runs on a pool thread. The result is null when BITS doesn't create the
-            // job; other failures are rethrown and fault the task.
+            // job; other failures are rethrown and fault the task. The continuation does not go
+            // back to the caller's context, so a caller that blocks on the result (the sync tab,
+            // on the window's thread) does not wait on itself.
             return await Task<IFileTransferOperation>.Factory.StartNew(() =>
             {
                 Debug.WriteLine(string.Format("Download [{0}] to [{1}]", remoteUri, localPathName), this.GetType().ToString());
@@ -85,7 +87,7 @@ namespace CCTK.UpdateSyscfg
                     Debug.WriteLine(e, this.GetType().ToString());
                     throw;
                 }
-            });
+            }).ConfigureAwait(false);
         }
 
         public Task<IReadOnlyList<ITransferOperation>> GetOperationListAsync()

@@ -175,6 +175,22 @@ namespace CCTK.UpdateSyscfg
                         return;
                     }
 
+                    // A proxy set by the caller overrides the system's, and its credential is
+                    // given for each scheme the proxy may ask with.
+                    if (_proxy?.Address != null)
+                    {
+                        _bitsJob.SetProxySettings(_proxy.Address.Authority);
+                        NetworkCredential credential = _proxy.Credentials as NetworkCredential;
+                        if (credential != null)
+                        {
+                            string userName = string.IsNullOrEmpty(credential.Domain) ? credential.UserName : credential.Domain + "\\" + credential.UserName;
+                            foreach (AuthenticationScheme scheme in new[] { AuthenticationScheme.Basic, AuthenticationScheme.Digest, AuthenticationScheme.Ntlm, AuthenticationScheme.Negotiate })
+                            {
+                                _bitsJob.AddCredentials(AuthenticationTarget.Proxy, scheme, userName, credential.Password);
+                            }
+                        }
+                    }
+
                     // _jobStarted is set only after Resume returns. If Resume throws, the status
                     // becomes Failed, and IsActive then blocks any later Start.
                     _bitsJob.Resume();
@@ -281,6 +297,8 @@ namespace CCTK.UpdateSyscfg
                         // poll tries again.
                         case JobState.Error:
                             newStatus = TransferOperationStatus.Failed;
+                            // The caller learns of the failure through Exception.
+                            _exception = new Exception(String.Format("The BITS job [{0}] failed.", Guid));
                             //delete failed job:
                             _bitsJob.Cancel();
                             break;

@@ -33,7 +33,11 @@ namespace CCTK.UpdateSyscfg
                     else
                     {
                         Debug.WriteLine($"FileTransferManager [{appID}] initialized.", typeof(FileTransferManagerFactory).ToString());
-                        _managers.Add(appID, new FileTransferManager(appID));
+                        // Initialize cancels the jobs left by earlier runs and starts the polling
+                        // that moves each operation's status.
+                        var manager = new BITSFileTransferManager(appID);
+                        manager.Initialize();
+                        _managers.Add(appID, manager);
                         return _managers[appID];
                     }
                 }
