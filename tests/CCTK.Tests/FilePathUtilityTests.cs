@@ -38,6 +38,28 @@ namespace CCTK.Tests
         }
 
         [Fact]
+        public void ValidateDirectoryPath_CreatesAMissingFolderAndRejectsAFile()
+        {
+            string validated;
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Download");
+            try
+            {
+                Assert.Equal(FilePathUtility.PathValidationResult.VALID_PATH,
+                    FilePathUtility.ValidateDirectoryPath(folder, out validated, true, null, false));
+                Assert.True(Directory.Exists(folder));
+
+                string file = Path.Combine(folder, "catalog.cab");
+                File.WriteAllText(file, string.Empty);
+                Assert.Equal(FilePathUtility.PathValidationResult.NOT_A_DIRECTORY,
+                    FilePathUtility.ValidateDirectoryPath(file, out validated, true, null, false));
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(folder), true);
+            }
+        }
+
+        [Fact]
         public void ValidateFilePath_AcceptsRemoteAddressWithoutCheckingExistence()
         {
             string validated;
