@@ -6,7 +6,6 @@ namespace CCTK.NewViews
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using CCTK.Utilities;
     using CCTK.Views;
     using Torritix.Clarity.MVVM;
 

@@ -182,16 +182,16 @@ namespace CCTK.NewViews
             {
                 string localFilePath = string.Empty; ;
                 string downloadFilePath = string.Empty;
+                // The catalog is downloaded and extracted into a dedicated subfolder of the
+                // download path. That subfolder is deleted recursively at the end, so nothing else
+                // should be stored there; the download path setting itself is left as chosen.
+                string cabFolderPath = Path.Combine(Settings.General.DownloadPath, "TorritixCommandConfigureCabFile");
                 if (onlline.IsChecked == true)
                 {
-                    // The catalog is downloaded into a dedicated subfolder of the download path.
-                    // That subfolder, and the Extract folder under it, are deleted recursively at
-                    // the end, so nothing else should be stored there.
-                    Settings.General.DownloadPath = Path.Combine(Settings.General.DownloadPath, "TorritixCommandConfigureCabFile");
-                    downloadFilePath = Path.Combine(Settings.General.DownloadPath, "TorritixCommandConfigureCatalog.cab");
+                    downloadFilePath = Path.Combine(cabFolderPath, "TorritixCommandConfigureCatalog.cab");
                     // The folder is created with restricted access before the file is written into
                     // it.
-                    CCCTKOperations.CreateSecureDirectory(Settings.General.DownloadPath);
+                    CCCTKOperations.CreateSecureDirectory(cabFolderPath);
                 }
                 else if (offline.IsChecked == true)
                 {
@@ -234,7 +234,7 @@ namespace CCTK.NewViews
 
                 // Extraction goes under the download path even in offline mode, so the user's own
                 // folder is never filled with extracted files.
-                string localTempPath = Path.Combine(Settings.General.DownloadPath, "Extract");
+                string localTempPath = Path.Combine(cabFolderPath, "Extract");
                 string installPath = App.ExeDirectory;
                 Version installVer;
                 Version catalogVer;
@@ -385,9 +385,9 @@ namespace CCTK.NewViews
                 {
                     Directory.Delete(localTempPath, true);
                 }
-                if (Directory.Exists(Settings.General.DownloadPath))
+                if (Directory.Exists(cabFolderPath))
                 {
-                    Directory.Delete(Settings.General.DownloadPath, true);
+                    Directory.Delete(cabFolderPath, true);
                 }
             });
         }

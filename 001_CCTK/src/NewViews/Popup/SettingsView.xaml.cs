@@ -3,10 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Torritix.CCTK.BusinessLogic;
 using Torritix.CCTK;
-using Torritix.CCTK.CommonLogic;
 using CCTK;
 using CCTK.UtilityClasses;
-using CCTK.DBConnect;
 using CCTK.NewViews.Minor;
 
 namespace CCTK.NewViews.Popup
@@ -116,6 +114,10 @@ namespace CCTK.NewViews.Popup
             Settings.General.CustomProxySettings.UseAuthentication = false;
             Settings.General.CustomProxySettings.ProxyAuthentication.UserName = string.Empty;
             Settings.General.CustomProxySettings.ProxyAuthentication.Password = string.Empty;
+
+            // The General tab's fields show the restored values.
+            generalTabView.proxyView.RestoreDefault();
+            generalTabView.downloadLocationView.DownloadPath = Settings.General.DownloadPath;
         }
     }
 }
