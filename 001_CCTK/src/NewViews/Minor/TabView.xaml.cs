@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Torritix.CCTK.BusinessLogic;
 using Torritix.CCTK;
-using Torritix.CCTK.CommonLogic;
 using System.Data;
 using System.Reflection;
 using System.Threading;
@@ -12,10 +11,8 @@ using System.Globalization;
 using System.Diagnostics;
 using CCTK;
 using CCTK.UtilityClasses;
-using CCTK.DBConnect;
 using Microsoft.Win32;
 using System.Management;
-using System.ComponentModel.DataAnnotations;
 
 
 namespace CCTK.NewViews.Minor
@@ -128,11 +125,11 @@ namespace CCTK.NewViews.Minor
                  tabChange = true;
             }
             //Condition to detect Feedback tab selection
-            if (currentTabIndex == 5)
+            if (currentTabIndex == 6)
             { 
                 // Setting SelectedIndex inside the switch raises SelectionChanged again before
                 // prevTabIndex is updated below; the nested call sees the new index and records it
-                // as prevTabIndex, then the outer call overwrites it with 5.
+                // as prevTabIndex, then the outer call overwrites it with 6.
                 switch(prevTabIndex)
                 {
                     case 0:
@@ -144,12 +141,16 @@ namespace CCTK.NewViews.Minor
                         _tabctrl.SelectedIndex = 1;
                         break;
                     case 2:
-                        feedbacktab.Content = SavedTab.Content;
+                        feedbacktab.Content = RecommendedTab.Content;
                         _tabctrl.SelectedIndex = 2;
                         break;
                     case 3:
-                        feedbacktab.Content = HistoryTab.Content;
+                        feedbacktab.Content = SavedTab.Content;
                         _tabctrl.SelectedIndex = 3;
+                        break;
+                    case 4:
+                        feedbacktab.Content = HistoryTab.Content;
+                        _tabctrl.SelectedIndex = 4;
                         break;
                 }
             }
