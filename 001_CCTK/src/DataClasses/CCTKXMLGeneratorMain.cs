@@ -1,6 +1,4 @@
 using CCTK;
-using CCTK.BIOSEngine;
-using CCTK_GUI_LIB;
 using System;
 using System.Collections.Generic;
 using System.Management;

@@ -6,7 +6,6 @@ using System.Text;
 using System.IO;
 using System.Windows;
 
-using Torritix.CCTK.DataAccessLayer;
 using CCTK.DataClasses;
 using Torritix.CCTK.Util;
 using System.Globalization;
@@ -16,14 +15,11 @@ using System.Windows.Media.Animation;
 
 using System.Windows.Documents;
 using System.Windows.Controls;
-using Torritix.CCTK.Common.Utilities;
 using static CCTK.CCTK_Constants;
 using Microsoft.Win32;
 using CCTK.ViewModels;
-using CCTK.Util;
 using System.Net.NetworkInformation;
 using CCTK;
-using static Torritix.CCTK.Util.NativeWrapper;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ToolTip;
@@ -32,15 +28,12 @@ using System.Reflection.Emit;
 using CCTK.Properties;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Button;
 using System.Net.Http;
-using static CCTK.Views.NotificationBanner;
 using System.Net.Sockets;
 using System.Security.Policy;
 using System.Security.Principal;
 using static System.Diagnostics.Eventing.EventProvider;
 using CCTK.Views;
-using Torritix.CCTK.Common.Models;
 using Microsoft.Extensions.Configuration;
-using Torritix.CCTK.Common.DataManager;
 
 namespace Torritix.CCTK.BusinessLogic
 {
