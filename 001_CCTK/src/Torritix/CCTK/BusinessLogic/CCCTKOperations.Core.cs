@@ -379,7 +379,7 @@ namespace Torritix.CCTK.BusinessLogic
         /// </summary>
         private static string __notSpecified
         {
-            get { return App.controllib_rm.GetString("L_NotSpecified"); }
+            get { return App.controllib_rm.GetString("L_NotSpecified") ?? "Not Specified"; }
         }
 
         #endregion
