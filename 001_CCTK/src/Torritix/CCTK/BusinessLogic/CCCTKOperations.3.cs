@@ -178,10 +178,8 @@ namespace Torritix.CCTK.BusinessLogic
             }
 
             string connProStrVal = string.Empty;
-            // The SAVED branch reads SavedCloudAppProfileVal for the connection profile, not a
-            // connection-profile field.
             if (ViewMode == SelectFileViewModes.HOST) { connProStrVal = HostConnectProfileVal; }
-            else if (ViewMode == SelectFileViewModes.SAVED) connProStrVal = SavedCloudAppProfileVal;
+            else if (ViewMode == SelectFileViewModes.SAVED) connProStrVal = SavedConnectProfileVal;
             else if (ViewMode == SelectFileViewModes.RECOMMENDED) connProStrVal = RecommendedConnectProfileVal;
             else connProStrVal = GenericConnectProfileVal;
 
