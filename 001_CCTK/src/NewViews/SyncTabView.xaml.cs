@@ -730,7 +730,7 @@ namespace CCTK.NewViews
                     // install path.
                     string destination_2 = Path.Combine(installPath, @"Localization\OptionNames.xml");
                     string source_2 = Path.Combine(extractPath, "OptionNames.xml");
-                    if (File.Exists(source_2) && File.Exists(source_2) && File.Exists(source_2))
+                    if (File.Exists(source_2) && File.Exists(destination_2))
                     {
                         // Create a third name for the backup, this file will exist at the completion of the File.Replace operation.
                         string backup_2 = Path.Combine(extractPath, "OptionNames.bkp");
@@ -742,7 +742,7 @@ namespace CCTK.NewViews
                     }
                     string destination_3 = Path.Combine(installPath, @"Localization\OptionNames_de-DE.xml");
                     string source_3 = Path.Combine(extractPath, "OptionNames_de-DE.xml");
-                    if (File.Exists(source_3) && File.Exists(source_3) && File.Exists(source_3))
+                    if (File.Exists(source_3) && File.Exists(destination_3))
                     {
                         string backup_3 = Path.Combine(extractPath, "OptionNames_de-DE.bkp");
                         // Replace the file.
@@ -753,7 +753,7 @@ namespace CCTK.NewViews
                     }
                     string destination_4 = Path.Combine(installPath, @"Localization\OptionNames_es-ES.xml");
                     string source_4 = Path.Combine(extractPath, "OptionNames_es-ES.xml");
-                    if (File.Exists(source_4) && File.Exists(source_4) && File.Exists(source_4))
+                    if (File.Exists(source_4) && File.Exists(destination_4))
                     {
                         string backup_4 = Path.Combine(extractPath, "OptionNames_es-ES.bkp");
                         // Replace the file.
@@ -764,7 +764,7 @@ namespace CCTK.NewViews
                     }
                     string destination_5 = Path.Combine(installPath, @"Localization\OptionNames_fr-FR.xml");
                     string source_5 = Path.Combine(extractPath, "OptionNames_fr-FR.xml");
-                    if (File.Exists(source_5) && File.Exists(source_5) && File.Exists(source_5))
+                    if (File.Exists(source_5) && File.Exists(destination_5))
                     {
                         string backup_5 = Path.Combine(extractPath, "OptionNames_fr-FR.bkp");
                         // Replace the file.
@@ -775,7 +775,7 @@ namespace CCTK.NewViews
                     }
                     string destination_6 = Path.Combine(installPath, @"Localization\OptionNames_it-IT.xml");
                     string source_6 = Path.Combine(extractPath, "OptionNames_it-IT.xml");
-                    if (File.Exists(source_6) && File.Exists(source_6) && File.Exists(source_6))
+                    if (File.Exists(source_6) && File.Exists(destination_6))
                     {
                         string backup_6 = Path.Combine(extractPath, "OptionNames_it-IT.bkp");
                         // Replace the file.
@@ -786,7 +786,7 @@ namespace CCTK.NewViews
                     }
                     string destination_7 = Path.Combine(installPath, @"Localization\OptionNames_ja-JP.xml");
                     string source_7 = Path.Combine(extractPath, "OptionNames_ja-JP.xml");
-                    if (File.Exists(source_7) && File.Exists(source_7) && File.Exists(source_7))
+                    if (File.Exists(source_7) && File.Exists(destination_7))
                     {
                         string backup_7 = Path.Combine(extractPath, "OptionNames_ja-JP.bkp");
                         // Replace the file.
@@ -797,7 +797,7 @@ namespace CCTK.NewViews
                     }
                     string destination_8 = Path.Combine(installPath, @"Localization\OptionNames_nl-NL.xml");
                     string source_8 = Path.Combine(extractPath, "OptionNames_nl-NL.xml");
-                    if (File.Exists(source_8) && File.Exists(source_8) && File.Exists(source_8))
+                    if (File.Exists(source_8) && File.Exists(destination_8))
                     {
                         string backup_8 = Path.Combine(extractPath, "OptionNames_nl-NL.bkp");
                         // Replace the file.
@@ -808,7 +808,7 @@ namespace CCTK.NewViews
                     }
                     string destination_9 = Path.Combine(installPath, @"Localization\OptionNames_zh-CN.xml");
                     string source_9 = Path.Combine(extractPath, "OptionNames_zh-CN.xml");
-                    if (File.Exists(source_9) && File.Exists(source_9) && File.Exists(source_9))
+                    if (File.Exists(source_9) && File.Exists(destination_9))
                     {
                         string backup_9 = Path.Combine(extractPath, "OptionNames_zh-CN.bkp");
                         // Replace the file.
@@ -819,7 +819,7 @@ namespace CCTK.NewViews
                     }
                     string destination_10 = Path.Combine(installPath, @"Localization\OptionNames_zh-HK.xml");
                     string source_10 = Path.Combine(extractPath, "OptionNames_zh-HK.xml");
-                    if (File.Exists(source_10) && File.Exists(source_10) && File.Exists(source_10))
+                    if (File.Exists(source_10) && File.Exists(destination_10))
                     {
                         string backup_10 = Path.Combine(extractPath, "OptionNames_zh-HK.bkp");
                         // Replace the file.
@@ -830,7 +830,7 @@ namespace CCTK.NewViews
                     }
                     string destination_11 = Path.Combine(installPath, @"Localization\OptionNames_zh-TW.xml");
                     string source_11 = Path.Combine(extractPath, "OptionNames_zh-TW.xml");
-                    if (File.Exists(source_11) && File.Exists(source_11) && File.Exists(source_11))
+                    if (File.Exists(source_11) && File.Exists(destination_11))
                     {
                         string backup_11 = Path.Combine(extractPath, "OptionNames_zh-TW.bkp");
                         // Replace the file.
