@@ -182,16 +182,16 @@ namespace CCTK.NewViews
             {
                 string localFilePath = string.Empty; ;
                 string downloadFilePath = string.Empty;
+                // The catalog is downloaded and extracted into a dedicated subfolder of the
+                // download path. That subfolder is deleted recursively at the end, so nothing else
+                // should be stored there; the download path setting itself is left as chosen.
+                string cabFolderPath = Path.Combine(Settings.General.DownloadPath, "TorritixCommandConfigureCabFile");
                 if (onlline.IsChecked == true)
                 {
-                    // The catalog is downloaded into a dedicated subfolder of the download path.
-                    // That subfolder, and the Extract folder under it, are deleted recursively at
-                    // the end, so nothing else should be stored there.
-                    Settings.General.DownloadPath = Path.Combine(Settings.General.DownloadPath, "TorritixCommandConfigureCabFile");
-                    downloadFilePath = Path.Combine(Settings.General.DownloadPath, "TorritixCommandConfigureCatalog.cab");
+                    downloadFilePath = Path.Combine(cabFolderPath, "TorritixCommandConfigureCatalog.cab");
                     // The folder is created with restricted access before the file is written into
                     // it.
-                    CCCTKOperations.CreateSecureDirectory(Settings.General.DownloadPath);
+                    CCCTKOperations.CreateSecureDirectory(cabFolderPath);
                 }
                 else if (offline.IsChecked == true)
                 {
@@ -234,7 +234,7 @@ namespace CCTK.NewViews
 
                 // Extraction goes under the download path even in offline mode, so the user's own
                 // folder is never filled with extracted files.
-                string localTempPath = Path.Combine(Settings.General.DownloadPath, "Extract");
+                string localTempPath = Path.Combine(cabFolderPath, "Extract");
                 string installPath = App.ExeDirectory;
                 Version installVer;
                 Version catalogVer;
@@ -385,9 +385,9 @@ namespace CCTK.NewViews
                 {
                     Directory.Delete(localTempPath, true);
                 }
-                if (Directory.Exists(Settings.General.DownloadPath))
+                if (Directory.Exists(cabFolderPath))
                 {
-                    Directory.Delete(Settings.General.DownloadPath, true);
+                    Directory.Delete(cabFolderPath, true);
                 }
             });
         }
@@ -730,7 +730,7 @@ namespace CCTK.NewViews
                     // install path.
                     string destination_2 = Path.Combine(installPath, @"Localization\OptionNames.xml");
                     string source_2 = Path.Combine(extractPath, "OptionNames.xml");
-                    if (File.Exists(source_2) && File.Exists(source_2) && File.Exists(source_2))
+                    if (File.Exists(source_2) && File.Exists(destination_2))
                     {
                         // Create a third name for the backup, this file will exist at the completion of the File.Replace operation.
                         string backup_2 = Path.Combine(extractPath, "OptionNames.bkp");
@@ -742,7 +742,7 @@ namespace CCTK.NewViews
                     }
                     string destination_3 = Path.Combine(installPath, @"Localization\OptionNames_de-DE.xml");
                     string source_3 = Path.Combine(extractPath, "OptionNames_de-DE.xml");
-                    if (File.Exists(source_3) && File.Exists(source_3) && File.Exists(source_3))
+                    if (File.Exists(source_3) && File.Exists(destination_3))
                     {
                         string backup_3 = Path.Combine(extractPath, "OptionNames_de-DE.bkp");
                         // Replace the file.
@@ -753,7 +753,7 @@ namespace CCTK.NewViews
                     }
                     string destination_4 = Path.Combine(installPath, @"Localization\OptionNames_es-ES.xml");
                     string source_4 = Path.Combine(extractPath, "OptionNames_es-ES.xml");
-                    if (File.Exists(source_4) && File.Exists(source_4) && File.Exists(source_4))
+                    if (File.Exists(source_4) && File.Exists(destination_4))
                     {
                         string backup_4 = Path.Combine(extractPath, "OptionNames_es-ES.bkp");
                         // Replace the file.
@@ -764,7 +764,7 @@ namespace CCTK.NewViews
                     }
                     string destination_5 = Path.Combine(installPath, @"Localization\OptionNames_fr-FR.xml");
                     string source_5 = Path.Combine(extractPath, "OptionNames_fr-FR.xml");
-                    if (File.Exists(source_5) && File.Exists(source_5) && File.Exists(source_5))
+                    if (File.Exists(source_5) && File.Exists(destination_5))
                     {
                         string backup_5 = Path.Combine(extractPath, "OptionNames_fr-FR.bkp");
                         // Replace the file.
@@ -775,7 +775,7 @@ namespace CCTK.NewViews
                     }
                     string destination_6 = Path.Combine(installPath, @"Localization\OptionNames_it-IT.xml");
                     string source_6 = Path.Combine(extractPath, "OptionNames_it-IT.xml");
-                    if (File.Exists(source_6) && File.Exists(source_6) && File.Exists(source_6))
+                    if (File.Exists(source_6) && File.Exists(destination_6))
                     {
                         string backup_6 = Path.Combine(extractPath, "OptionNames_it-IT.bkp");
                         // Replace the file.
@@ -786,7 +786,7 @@ namespace CCTK.NewViews
                     }
                     string destination_7 = Path.Combine(installPath, @"Localization\OptionNames_ja-JP.xml");
                     string source_7 = Path.Combine(extractPath, "OptionNames_ja-JP.xml");
-                    if (File.Exists(source_7) && File.Exists(source_7) && File.Exists(source_7))
+                    if (File.Exists(source_7) && File.Exists(destination_7))
                     {
                         string backup_7 = Path.Combine(extractPath, "OptionNames_ja-JP.bkp");
                         // Replace the file.
@@ -797,7 +797,7 @@ namespace CCTK.NewViews
                     }
                     string destination_8 = Path.Combine(installPath, @"Localization\OptionNames_nl-NL.xml");
                     string source_8 = Path.Combine(extractPath, "OptionNames_nl-NL.xml");
-                    if (File.Exists(source_8) && File.Exists(source_8) && File.Exists(source_8))
+                    if (File.Exists(source_8) && File.Exists(destination_8))
                     {
                         string backup_8 = Path.Combine(extractPath, "OptionNames_nl-NL.bkp");
                         // Replace the file.
@@ -808,7 +808,7 @@ namespace CCTK.NewViews
                     }
                     string destination_9 = Path.Combine(installPath, @"Localization\OptionNames_zh-CN.xml");
                     string source_9 = Path.Combine(extractPath, "OptionNames_zh-CN.xml");
-                    if (File.Exists(source_9) && File.Exists(source_9) && File.Exists(source_9))
+                    if (File.Exists(source_9) && File.Exists(destination_9))
                     {
                         string backup_9 = Path.Combine(extractPath, "OptionNames_zh-CN.bkp");
                         // Replace the file.
@@ -819,7 +819,7 @@ namespace CCTK.NewViews
                     }
                     string destination_10 = Path.Combine(installPath, @"Localization\OptionNames_zh-HK.xml");
                     string source_10 = Path.Combine(extractPath, "OptionNames_zh-HK.xml");
-                    if (File.Exists(source_10) && File.Exists(source_10) && File.Exists(source_10))
+                    if (File.Exists(source_10) && File.Exists(destination_10))
                     {
                         string backup_10 = Path.Combine(extractPath, "OptionNames_zh-HK.bkp");
                         // Replace the file.
@@ -830,7 +830,7 @@ namespace CCTK.NewViews
                     }
                     string destination_11 = Path.Combine(installPath, @"Localization\OptionNames_zh-TW.xml");
                     string source_11 = Path.Combine(extractPath, "OptionNames_zh-TW.xml");
-                    if (File.Exists(source_11) && File.Exists(source_11) && File.Exists(source_11))
+                    if (File.Exists(source_11) && File.Exists(destination_11))
                     {
                         string backup_11 = Path.Combine(extractPath, "OptionNames_zh-TW.bkp");
                         // Replace the file.
