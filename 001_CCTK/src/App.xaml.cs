@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Resources;
-using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using CCTK.ViewModels;
@@ -43,11 +42,6 @@ namespace CCTK
         public static string LastSelectedFilePath { get; set; }
 
         /// <summary>
-        /// Held while the program runs, so a second copy can tell it is not the first.
-        /// </summary>
-        private static Mutex _singleInstance;
-
-        /// <summary>
         /// The view model the screens share; it exists before the main window is built.
         /// </summary>
         public MainViewModel MainViewModel { get; private set; }
@@ -64,15 +58,6 @@ namespace CCTK
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
-
-            bool isFirstInstance;
-            _singleInstance = new Mutex(true, "CCTK_SingleInstance", out isFirstInstance);
-            if (!isFirstInstance)
-            {
-                ShowWindowAlert("L_ErrorMsg_AlreadyRunning");
-                Shutdown();
-                return;
-            }
 
             MainViewModel = new MainViewModel();
             MainWindow = new NewMainWindow();
