@@ -77,6 +77,9 @@ namespace CCTK.UtilityClasses
             _hsv.S = Math.Max(0, Math.Min(1, point.X / _area.Width));
             _hsv.V = Math.Max(0, Math.Min(1, 1 - point.Y / _area.Height));
             SelectedColor = ToColor(_hsv);
+            // The press is the picker's: the dialog window drags itself on a left press that
+            // reaches it.
+            e.Handled = true;
         }
 
         private void OnHueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
