@@ -137,11 +137,12 @@ namespace CCTK
 
         /// <summary>
         /// A message box in a DialogBox: the text and one button per answer. The answer of the
-        /// button pressed is returned; None when the box is closed without one.
+        /// button pressed is returned; when the box is closed without one, Cancel if it has a
+        /// Cancel button (as a message box answers), else None.
         /// </summary>
         private MessageBoxResult ShowAlert(string text, MessageBoxButton buttons, MessageBoxImage image, int id, Window owner)
         {
-            MessageBoxResult result = MessageBoxResult.None;
+            MessageBoxResult result = buttons == MessageBoxButton.OKCancel || buttons == MessageBoxButton.YesNoCancel ? MessageBoxResult.Cancel : MessageBoxResult.None;
             DialogBox dialog = new DialogBox
             {
                 Title = rm.GetString("L_AlertDefaultTitle"),
