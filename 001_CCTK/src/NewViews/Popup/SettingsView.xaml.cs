@@ -117,6 +117,7 @@ namespace CCTK.NewViews.Popup
 
             // The General tab's fields show the restored values.
             generalTabView.proxyView.RestoreDefault();
+            generalTabView.proxyView.defaultProxy.IsChecked = true;
             generalTabView.downloadLocationView.DownloadPath = Settings.General.DownloadPath;
         }
     }
