@@ -780,6 +780,8 @@ namespace CCTK.ViewModels
             ScePassword passwords = new ScePassword(dialog);
             if (ShowPopup(dialog) != true)
                 return;
+            // The ABI box of the dialog decides whether the export writes the ABI keys.
+            CCCTKOperations.abienable = passwords.abienable;
 
             string passphrase = ToPlainText(passwords.GetPassword("passphrase"));
             string encType = "EncWithPassphrase";
