@@ -69,9 +69,6 @@ namespace CCTK.NewViews
                 }
             }
             this.Loaded += ManualCreatePackageView_Loaded;
-            // The callback is static, so the most recently constructed SavedPackage receives
-            // profile-selection refreshes.
-            ControlLibrary.Custom_ctrl.Torritix_MultiSelectComboBox.uIRefreshCallback = DoUIRefresh;
         }
         
 
@@ -416,6 +413,9 @@ namespace CCTK.NewViews
                         }
                         break;
                     case SelectFileViewModes.RECOMMENDED:
+                        // The callback is static; the page that shows the profile picker takes the
+                        // profile-selection refreshes.
+                        ControlLibrary.Custom_ctrl.Torritix_MultiSelectComboBox.uIRefreshCallback = DoUIRefresh;
                         uiProfileModeButton.Visibility = Visibility.Visible;
                         tbProfile.Visibility = Visibility.Visible;
                         uiChoiceText2.Text = App.rm.GetString("L_RecommendedTitle");
@@ -1785,12 +1785,8 @@ namespace CCTK.NewViews
                 if (_viewmodel.CctkIniCollection.TryGetValue(entry.Key, out value))
                     files.Add(value as string);
             }
-            // Because OnChoiceChanged does nothing, changing Choice has no side effect of its own.
-            // The switch in DoChoiceSelection simply reads RECOMMENDED for this one call, and
-            // Choice is then set back to SAVED.
-            Choice = SelectFileViewModes.RECOMMENDED;
+            // This page shows the recommended profiles, so its Choice is already RECOMMENDED.
             DoChoiceSelection(files);
-            Choice = SelectFileViewModes.SAVED;
         }
 
         /// <summary>
