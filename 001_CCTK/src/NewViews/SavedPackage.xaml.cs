@@ -377,11 +377,17 @@ namespace CCTK.NewViews
                             if (iniFiles.Count > 0)
                             {
                                 _viewmodel.mainWindow.ShadeDown();
+                                // A file that could not be decrypted (passphrase prompt cancelled
+                                // or passphrase wrong) counts as no file chosen.
+                                if (DecryptData(iniFiles[0]) != Torritix.CCTK.BusinessLogic.STATUS.SUCCESS)
+                                    iniFiles.Clear();
+                                _viewmodel.mainWindow.ShadeUp();
+                            }
+                            if (iniFiles.Count > 0)
+                            {
                                 // The decrypted copy exists on disk only from here until the
                                 // File.Delete below. DisplayData must therefore read it before
                                 // that delete.
-                                DecryptData(iniFiles[0]);
-                                _viewmodel.mainWindow.ShadeUp();
                                 // Only the first selected file is used, and it is replaced by the
                                 // path of its decrypted copy.
                                 iniFiles[0] = Path.Combine(CCCTKOperations.UserDataPath, "decryptedini.ini");
@@ -1756,8 +1762,11 @@ namespace CCTK.NewViews
             if ((iniFiles.Count > 0))
             {
                 _viewmodel.mainWindow.ShadeDown();
-                DecryptData(iniFiles[0]);
+                Torritix.CCTK.BusinessLogic.STATUS status = DecryptData(iniFiles[0]);
                 _viewmodel.mainWindow.ShadeUp();
+                // Nothing to show when the file could not be decrypted; the shown package stays.
+                if (status != Torritix.CCTK.BusinessLogic.STATUS.SUCCESS)
+                    return;
                 iniFiles[0] = Path.Combine(CCCTKOperations.UserDataPath, "decryptedini.ini");
 
                 _viewmodel.DisplayData(this.Choice, iniFiles);
@@ -1793,13 +1802,13 @@ namespace CCTK.NewViews
         /// Produces a plain configuration file named decryptedini.ini in UserDataPath from the file
         /// the user picked. Text that already starts with "[cctk]" is copied as is. Other content
         /// first goes through CctkExePath with -M. If that output still does not start with
-        /// "[cctk]", the user is asked for a passphrase and the tool runs again with -X. FAIL is
-        /// returned only when the passphrase prompt is cancelled.
+        /// "[cctk]", the user is asked for a passphrase and the tool runs again with -X. SUCCESS is
+        /// returned only when decryptedini.ini was written.
         /// </summary>
         private static Torritix.CCTK.BusinessLogic.STATUS DecryptData(string filename)
         {
 
-            Torritix.CCTK.BusinessLogic.STATUS status = Torritix.CCTK.BusinessLogic.STATUS.SUCCESS;
+            Torritix.CCTK.BusinessLogic.STATUS status = Torritix.CCTK.BusinessLogic.STATUS.FAIL;
             // The whole file is read into memory. An empty file skips every decryption step and
             // shows the L_KeysXmlError alert instead.
             string sentence = File.ReadAllText(filename);
