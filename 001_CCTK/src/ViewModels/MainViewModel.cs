@@ -762,6 +762,9 @@ namespace CCTK.ViewModels
             if (string.IsNullOrEmpty(path))
                 return;
 
+            // ExportINI writes into the lines the file already holds; the user has agreed to
+            // replace it.
+            File.Delete(path);
             CCCTKOperations.ExportINI(path, config, string.Empty, string.Empty, string.Empty, PassphraseFor(encryption), encryption.EncType, false, null, ViewMode, CCCTKOperations.IsPasswordAdded);
             IsDataModified = false;
         }
