@@ -783,6 +783,7 @@ namespace CCTK.ViewModels
             ScePassword passwords = new ScePassword(dialog);
             if (ShowPopup(dialog) != true)
                 return;
+            CCCTKOperations.abienable = passwords.abienable;
 
             string passphrase = ToPlainText(passwords.GetPassword("passphrase"));
             string encType = "EncWithPassphrase";
