@@ -297,12 +297,15 @@ namespace CCTK.ViewModels
         /// <summary>
         /// The generic option set with the values of the files' [cctk] section; each value found is
         /// both the previous value and the value to set, and is marked for export. The settings the
-        /// export writes over several lines go back to the popup editors' view models.
+        /// export writes over several lines go back to the popup editors' view models, the profile
+        /// XMLs beside the opened package and the passwords of the ABI popup to the SAVED values of
+        /// their popups.
         /// </summary>
         private ConfigInfo LoadSavedData(List<string> files)
         {
             ConfigInfo config = CCCTKOperations.LoadGenericViewData();
-            foreach (IGrouping<string, string> setting in ReadIniSettings(files).GroupBy(s => s.Key, s => s.Value, StringComparer.OrdinalIgnoreCase))
+            List<KeyValuePair<string, string>> settings = ReadIniSettings(files);
+            foreach (IGrouping<string, string> setting in settings.GroupBy(s => s.Key, s => s.Value, StringComparer.OrdinalIgnoreCase))
             {
                 Option option = config.OptionList.FirstOrDefault(o => string.Equals(o.OptionName, setting.Key, StringComparison.OrdinalIgnoreCase));
                 string value = option == null ? null : ReadSavedSetting(setting.Key, setting.ToList(), config);
@@ -312,6 +315,22 @@ namespace CCTK.ViewModels
                     option.ValuetoSet = value;
                     option.ShouldBeExported = true;
                 }
+            }
+
+            CCCTKOperations.LoadSavedProfiles(Path.GetDirectoryName(App.LastSelectedFilePath));
+
+            // The ABI popup's passwords go out as SetupPwd, SysPwd and HddPwd and come back as the
+            // SAVED ABI value. SysPwd and HddPwd come from nowhere else: with them the ABI row takes
+            // the value the popup gives it when it adds passwords, and the export writes them again.
+            Func<string, string> saved = key => settings.Where(s => string.Equals(s.Key, key, StringComparison.OrdinalIgnoreCase)).Select(s => s.Value).FirstOrDefault() ?? string.Empty;
+            CCCTKOperations.SavedAbiVal = "False;" + saved("SetupPwd") + ";" + saved("SysPwd") + ";" + saved("HddPwd");
+            Option abi = config.OptionList.FirstOrDefault(o => o.OptionName == "BIOSAuthenticationManagement");
+            if (abi != null && (saved("SysPwd").Length > 0 || saved("HddPwd").Length > 0))
+            {
+                CCCTKOperations.IsPasswordAdded = true;
+                abi.InitialValue = CCCTKOperations.abipayloadfile;
+                abi.ValuetoSet = CCCTKOperations.abipayloadfile;
+                abi.ShouldBeExported = true;
             }
             return config;
         }
@@ -399,6 +418,26 @@ namespace CCTK.ViewModels
                         string rulesValue = string.Join(",", rules.Select((r, i) => i == 0 ? r : (r == CCTK_Constants.ENABLED_PLDM ? "1" : "0")));
                         CCCTKOperations.SavedPwdRulesVal = rulesValue;
                         return rulesValue;
+                    }
+                case "KEYBOARDBACKLIGHTCOLOR":
+                    {
+                        // "Enable:Blue,Red", "Active:White", "CustomColor1:255,128,0" and
+                        // "CustomColor2:…", back to the popup's numbers "enabled colours,active
+                        // colour,custom colour 1,custom colour 2".
+                        Func<string, string> part = name => values.Where(v => v.StartsWith(name + ":")).Select(v => v.Substring(name.Length + 1)).FirstOrDefault() ?? string.Empty;
+                        List<string> enabled = part("Enable").Split(',').ToList();
+                        int active = Array.IndexOf(new[] { KeyboardBackLitColorVal.White, KeyboardBackLitColorVal.Red, KeyboardBackLitColorVal.Green,
+                            KeyboardBackLitColorVal.Blue, KeyboardBackLitColorVal.CustomColor1, KeyboardBackLitColorVal.CustomColor2 }, part("Active"));
+                        string[] custom1 = part(KeyboardBackLitColorVal.CustomColor1).Split(',');
+                        string[] custom2 = part(KeyboardBackLitColorVal.CustomColor2).Split(',');
+                        if (active < 0 || custom1.Length != 3 || custom2.Length != 3 || !custom1.Concat(custom2).All(c => byte.TryParse(c, out _)))
+                            return null;
+                        KeyboardBackLitColorVal enabledColours = new KeyboardBackLitColorVal(enabled.Contains(KeyboardBackLitColorVal.CustomColor2),
+                            enabled.Contains(KeyboardBackLitColorVal.CustomColor1), enabled.Contains(KeyboardBackLitColorVal.Blue), enabled.Contains(KeyboardBackLitColorVal.Green),
+                            enabled.Contains(KeyboardBackLitColorVal.Red), enabled.Contains(KeyboardBackLitColorVal.White), enabled.Contains(KeyboardBackLitColorVal.None), false);
+                        return string.Join(",", enabledColours.innerRepresentation, active,
+                            new KeyboardBackLitCustomColor(int.Parse(custom1[0]), int.Parse(custom1[1]), int.Parse(custom1[2])).innerRepresentation,
+                            new KeyboardBackLitCustomColor(int.Parse(custom2[0]), int.Parse(custom2[1]), int.Parse(custom2[2])).innerRepresentation);
                     }
                 default:
                     return values.Count == 1 ? values[0] : null;

@@ -924,6 +924,28 @@ namespace Torritix.CCTK.BusinessLogic
         }
 
         /// <summary>
+        /// Reads the profile XMLs an export placed beside a saved package back into the SAVED
+        /// values of the profile popups; a profile without a readable file there is empty. These
+        /// are not read from this PC, so key keeps its value.
+        /// </summary>
+        public static void LoadSavedProfiles(string folder)
+        {
+            bool hostDataRead = key;
+            SavedConnectProfileVal = ReadConnectionProfile(ReadFileBeside(folder, connprofile));
+            SavedCloudAppProfileVal = ReadCloudAppProfile(ReadFileBeside(folder, cloudprofile));
+            SavedFOTAProfileVal = ReadFotaProfile(ReadFileBeside(folder, fotaprofile));
+            SavedHttpBootProfileVal = ReadHttpBootProfile(ReadFileBeside(folder, httpprofile));
+            SavedCSOSProfileVal = ReadCsosProfile(ReadFileBeside(folder, csosprofile));
+            key = hostDataRead;
+        }
+
+        private static string ReadFileBeside(string folder, string fileName)
+        {
+            string path = Path.Combine(folder ?? string.Empty, fileName);
+            return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+        }
+
+        /// <summary>
         /// Writes the ABI keys of the ABI popup to ABI_Payload.xml in BIOSConnectPath, in the key
         /// file schema the ABI popup reads.
         /// </summary>
