@@ -69,9 +69,6 @@ namespace CCTK.NewViews
                 }
             }
             this.Loaded += ManualCreatePackageView_Loaded;
-            // The callback is static, so the most recently constructed SavedPackage receives
-            // profile-selection refreshes.
-            ControlLibrary.Custom_ctrl.Torritix_MultiSelectComboBox.uIRefreshCallback = DoUIRefresh;
         }
         
 
@@ -380,11 +377,17 @@ namespace CCTK.NewViews
                             if (iniFiles.Count > 0)
                             {
                                 _viewmodel.mainWindow.ShadeDown();
+                                // A file that could not be decrypted (passphrase prompt cancelled
+                                // or passphrase wrong) counts as no file chosen.
+                                if (DecryptData(iniFiles[0]) != Torritix.CCTK.BusinessLogic.STATUS.SUCCESS)
+                                    iniFiles.Clear();
+                                _viewmodel.mainWindow.ShadeUp();
+                            }
+                            if (iniFiles.Count > 0)
+                            {
                                 // The decrypted copy exists on disk only from here until the
                                 // File.Delete below. DisplayData must therefore read it before
                                 // that delete.
-                                DecryptData(iniFiles[0]);
-                                _viewmodel.mainWindow.ShadeUp();
                                 // Only the first selected file is used, and it is replaced by the
                                 // path of its decrypted copy.
                                 iniFiles[0] = Path.Combine(CCCTKOperations.UserDataPath, "decryptedini.ini");
@@ -416,6 +419,9 @@ namespace CCTK.NewViews
                         }
                         break;
                     case SelectFileViewModes.RECOMMENDED:
+                        // The callback is static; the page that shows the profile picker takes the
+                        // profile-selection refreshes.
+                        ControlLibrary.Custom_ctrl.Torritix_MultiSelectComboBox.uIRefreshCallback = DoUIRefresh;
                         uiProfileModeButton.Visibility = Visibility.Visible;
                         tbProfile.Visibility = Visibility.Visible;
                         uiChoiceText2.Text = App.rm.GetString("L_RecommendedTitle");
@@ -1756,8 +1762,11 @@ namespace CCTK.NewViews
             if ((iniFiles.Count > 0))
             {
                 _viewmodel.mainWindow.ShadeDown();
-                DecryptData(iniFiles[0]);
+                Torritix.CCTK.BusinessLogic.STATUS status = DecryptData(iniFiles[0]);
                 _viewmodel.mainWindow.ShadeUp();
+                // Nothing to show when the file could not be decrypted; the shown package stays.
+                if (status != Torritix.CCTK.BusinessLogic.STATUS.SUCCESS)
+                    return;
                 iniFiles[0] = Path.Combine(CCCTKOperations.UserDataPath, "decryptedini.ini");
 
                 _viewmodel.DisplayData(this.Choice, iniFiles);
@@ -1785,25 +1794,21 @@ namespace CCTK.NewViews
                 if (_viewmodel.CctkIniCollection.TryGetValue(entry.Key, out value))
                     files.Add(value as string);
             }
-            // Because OnChoiceChanged does nothing, changing Choice has no side effect of its own.
-            // The switch in DoChoiceSelection simply reads RECOMMENDED for this one call, and
-            // Choice is then set back to SAVED.
-            Choice = SelectFileViewModes.RECOMMENDED;
+            // This page shows the recommended profiles, so its Choice is already RECOMMENDED.
             DoChoiceSelection(files);
-            Choice = SelectFileViewModes.SAVED;
         }
 
         /// <summary>
         /// Produces a plain configuration file named decryptedini.ini in UserDataPath from the file
         /// the user picked. Text that already starts with "[cctk]" is copied as is. Other content
         /// first goes through CctkExePath with -M. If that output still does not start with
-        /// "[cctk]", the user is asked for a passphrase and the tool runs again with -X. FAIL is
-        /// returned only when the passphrase prompt is cancelled.
+        /// "[cctk]", the user is asked for a passphrase and the tool runs again with -X. SUCCESS is
+        /// returned only when decryptedini.ini was written.
         /// </summary>
         private static Torritix.CCTK.BusinessLogic.STATUS DecryptData(string filename)
         {
 
-            Torritix.CCTK.BusinessLogic.STATUS status = Torritix.CCTK.BusinessLogic.STATUS.SUCCESS;
+            Torritix.CCTK.BusinessLogic.STATUS status = Torritix.CCTK.BusinessLogic.STATUS.FAIL;
             // The whole file is read into memory. An empty file skips every decryption step and
             // shows the L_KeysXmlError alert instead.
             string sentence = File.ReadAllText(filename);
