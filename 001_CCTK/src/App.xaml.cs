@@ -142,6 +142,13 @@ namespace CCTK
         /// </summary>
         private MessageBoxResult ShowAlert(string text, MessageBoxButton buttons, MessageBoxImage image, int id, Window owner)
         {
+            // An alert raised on a worker thread (the background load of this PC's values) is
+            // shown on the window's thread; the worker does not wait for the answer.
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.BeginInvoke(new Action(() => ShowAlert(text, buttons, image, id, owner)));
+                return MessageBoxResult.None;
+            }
             MessageBoxResult result = buttons == MessageBoxButton.OKCancel || buttons == MessageBoxButton.YesNoCancel ? MessageBoxResult.Cancel : MessageBoxResult.None;
             DialogBox dialog = new DialogBox
             {
