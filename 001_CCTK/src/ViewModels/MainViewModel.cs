@@ -6,11 +6,11 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
 using System.Windows;
 using System.Windows.Data;
+using CCTK.Converters;
 using CCTK.DataClasses;
 using CCTK.Views.PopupContent;
 using ControlLibrary.Controls.Dialog;
@@ -583,7 +583,7 @@ namespace CCTK.ViewModels
             SetupPassword prompt = new SetupPassword(dialog, CCCTKOperations.IsSystemPwdRequired ? "L_PasswordInfoSystem" : "L_PasswordInfoSetup");
             if (ShowPopup(dialog) != true)
                 return string.Empty;
-            return ToPlainText(prompt.GetPassword());
+            return PasswordManager.ConvertSecureStringToString(prompt.GetPassword());
         }
 
         /// <summary>
@@ -773,7 +773,7 @@ namespace CCTK.ViewModels
             SetupPassword editor = new SetupPassword(dialog, infoKey, option.ValuetoSet, option.OptionName);
             if (ShowPopup(dialog) == true)
             {
-                option.ValuetoSet = ToPlainText(editor.GetPassword());
+                option.ValuetoSet = PasswordManager.ConvertSecureStringToString(editor.GetPassword());
                 option.ShouldBeExported = true;
             }
         }
@@ -824,7 +824,7 @@ namespace CCTK.ViewModels
                 return;
             CCCTKOperations.abienable = passwords.abienable;
 
-            string passphrase = ToPlainText(passwords.GetPassword("passphrase"));
+            string passphrase = PasswordManager.ConvertSecureStringToString(passwords.GetPassword("passphrase"));
             string encType = "EncWithPassphrase";
             if (string.IsNullOrEmpty(passphrase))
             {
@@ -846,8 +846,8 @@ namespace CCTK.ViewModels
             File.Delete(packageIni);
             try
             {
-                CCCTKOperations.ExportINI(iniPath, config, ToPlainText(passwords.GetPassword("setup")), ToPlainText(passwords.GetPassword("system")),
-                    ToPlainText(passwords.GetPassword("hdd")), passphrase, encType, true, exePath, ViewMode, CCCTKOperations.IsPasswordAdded);
+                CCCTKOperations.ExportINI(iniPath, config, PasswordManager.ConvertSecureStringToString(passwords.GetPassword("setup")), PasswordManager.ConvertSecureStringToString(passwords.GetPassword("system")),
+                    PasswordManager.ConvertSecureStringToString(passwords.GetPassword("hdd")), passphrase, encType, true, exePath, ViewMode, CCCTKOperations.IsPasswordAdded);
             }
             finally
             {
@@ -995,20 +995,6 @@ namespace CCTK.ViewModels
             {
                 CurrentOpenedDialog = null;
                 mainWindow?.ShadeUp();
-            }
-        }
-
-        private static string ToPlainText(SecureString secure)
-        {
-            IntPtr ptr = IntPtr.Zero;
-            try
-            {
-                ptr = Marshal.SecureStringToGlobalAllocUnicode(secure);
-                return Marshal.PtrToStringUni(ptr);
-            }
-            finally
-            {
-                Marshal.ZeroFreeGlobalAllocUnicode(ptr);
             }
         }
 
