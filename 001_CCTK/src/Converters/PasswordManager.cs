@@ -1,53 +1,28 @@
-using System;
-using System.Runtime.InteropServices;
 using System.Security;
+using CCTK.UtilityClasses;
 
 namespace CCTK.Converters
 {
     /// <summary>
     /// Converts passwords between the plain strings the settings keep and the SecureString the
-    /// password boxes use.
+    /// password boxes use, through XmlSerialized's conversions.
     /// </summary>
     public static class PasswordManager
     {
         /// <summary>
-        /// Copies a string into a read-only SecureString; null gives an empty one.
+        /// Copies a string into a SecureString; null gives an empty one.
         /// </summary>
         public static SecureString ConvertStringToSecureString(string password)
         {
-            SecureString secureString = new SecureString();
-            if (password != null)
-            {
-                foreach (char c in password)
-                {
-                    secureString.AppendChar(c);
-                }
-            }
-            secureString.MakeReadOnly();
-            return secureString;
+            return XmlSerialized.ToSecureString(password ?? string.Empty);
         }
 
         /// <summary>
-        /// Reads a SecureString back into a string; null gives an empty string. The unmanaged
-        /// copy is zeroed before it is freed.
+        /// Reads a SecureString back into a string; null gives an empty string.
         /// </summary>
         public static string ConvertSecureStringToString(SecureString securePassword)
         {
-            if (securePassword == null)
-            {
-                return string.Empty;
-            }
-
-            IntPtr unmanagedString = IntPtr.Zero;
-            try
-            {
-                unmanagedString = Marshal.SecureStringToGlobalAllocUnicode(securePassword);
-                return Marshal.PtrToStringUni(unmanagedString);
-            }
-            finally
-            {
-                Marshal.ZeroFreeGlobalAllocUnicode(unmanagedString);
-            }
+            return securePassword == null ? string.Empty : XmlSerialized.convertToUNSecureString(securePassword);
         }
     }
 }
