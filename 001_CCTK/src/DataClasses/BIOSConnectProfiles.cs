@@ -37,18 +37,8 @@ namespace CCTK.DataClasses
     /// The BIOS Connect firmware-over-the-air profile; the same fields as the cloud application
     /// profile.
     /// </summary>
-    public class FOTABIOSProfile
+    public class FOTABIOSProfile : CloudAppBIOSProfile
     {
-        public string urlType { get; set; } = string.Empty;
-        public string urlVal { get; set; } = string.Empty;
-        public string urlCert { get; set; } = string.Empty;
-        public string urlFormat { get; set; } = string.Empty;
-        public string responseUrl { get; set; } = string.Empty;
-        public string signed { get; set; } = string.Empty;
-        public string responseUrlCert { get; set; } = string.Empty;
-        public string AlgorithmVal { get; set; } = string.Empty;
-        public string DigestVal { get; set; } = string.Empty;
-        public string SignValueVal { get; set; } = string.Empty;
     }
 
     /// <summary>
@@ -68,18 +58,8 @@ namespace CCTK.DataClasses
     /// The BIOS Connect CSOS profile: the cloud application fields plus the OAuth server the
     /// BIOS signs in to.
     /// </summary>
-    public class CsosBIOSProfile
+    public class CsosBIOSProfile : CloudAppBIOSProfile
     {
-        public string urlType { get; set; } = string.Empty;
-        public string urlVal { get; set; } = string.Empty;
-        public string urlCert { get; set; } = string.Empty;
-        public string urlFormat { get; set; } = string.Empty;
-        public string responseUrl { get; set; } = string.Empty;
-        public string signed { get; set; } = string.Empty;
-        public string responseUrlCert { get; set; } = string.Empty;
-        public string AlgorithmVal { get; set; } = string.Empty;
-        public string DigestVal { get; set; } = string.Empty;
-        public string SignValueVal { get; set; } = string.Empty;
         public string oauthenabled { get; set; } = string.Empty;
         public string clientID { get; set; } = string.Empty;
         public string clientSecret { get; set; } = string.Empty;
