@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using CCTK.DataClasses;
+using CCTK.ViewModels;
 using Torritix.CCTK.BusinessLogic;
 using Torritix.CCTK.Util;
 using Xunit;
@@ -15,7 +16,8 @@ namespace CCTK.Tests
 {
     /// <summary>
     /// Rules of the business layer that the export and the BIOS utility rest on: the INI file,
-    /// the profile XMLs, the multi-part INI values and the protection of exported files.
+    /// the profile XMLs, the multi-part INI values, the protection of exported files, and the
+    /// opening of a saved package, which reads back row by row what the export wrote.
     /// </summary>
     public class BusinessLogicTests : IDisposable
     {
@@ -177,6 +179,44 @@ namespace CCTK.Tests
 
             File.Delete(withPassphrase);
             File.Delete(withoutPassphrase);
+        }
+
+        /// <summary>
+        /// A grid row marked for export; its constructor and setters need the running program, so
+        /// the fields are set.
+        /// </summary>
+        private static Option Row(string name, string value)
+        {
+            var option = (Option)RuntimeHelpers.GetUninitializedObject(typeof(Option));
+            foreach (var field in new Dictionary<string, object> { { "_option", name }, { "_optionid", name }, { "_valuetoset", value }, { "_shouldBeExported", true } })
+            {
+                typeof(Option).GetField(field.Key, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(option, field.Value);
+            }
+            return option;
+        }
+
+        private static object CallViewModel(string name, params object[] args)
+        {
+            return typeof(MainViewModel).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+        }
+
+        [Fact]
+        public void ExportedRows_ReadBackAsTheSameRowValues()
+        {
+            string path = Path.Combine(_dir, "package.cctk");
+            ConfigInfo config = new ConfigInfo();
+            config.OptionList.Add(Row("Asset", "A1"));
+            config.OptionList.Add(Row("PasswordConfiguration", "8,1,0,1,0"));
+            config.OptionList.Add(Row("KeyboardBackLightColor", "42,3,16744448,0"));
+            typeof(CCCTKOperations).GetMethod("WriteCustomData", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new CIni(path), config, false, false, SelectFileViewModes.SAVED, false });
+
+            var settings = (List<KeyValuePair<string, string>>)CallViewModel("ReadIniSettings", new List<string> { path });
+            Dictionary<string, string> rows = settings.GroupBy(s => s.Key, s => s.Value)
+                .ToDictionary(g => g.Key, g => (string)CallViewModel("ReadSavedSetting", g.Key, g.ToList(), new ConfigInfo()));
+
+            Assert.Equal(new[] { "Asset", "PasswordConfiguration", "KeyboardBackLightColor" }, rows.Keys);
+            Assert.Equal(config.OptionList.Select(o => o.ValuetoSet), rows.Values);
         }
     }
 }
