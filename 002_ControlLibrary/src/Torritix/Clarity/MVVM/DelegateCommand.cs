@@ -1,7 +1,6 @@
 namespace Torritix.Clarity.MVVM
 {
     using System;
-    using System.Globalization;
     using System.Windows.Input;
 
     /// <summary>
@@ -31,26 +30,11 @@ namespace Torritix.Clarity.MVVM
         }
 
         /// <summary>
-        /// A parameter of type T is passed as it is, a null one as default(T), and any other one
-        /// (such as the text "True" from XAML for a bool) is converted.
+        /// A parameter of type T is passed as it is; any other one (null included) as default(T).
         /// </summary>
         public void Execute(object parameter)
         {
-            T value;
-            if (parameter is T)
-            {
-                value = (T)parameter;
-            }
-            else if (parameter == null)
-            {
-                value = default(T);
-            }
-            else
-            {
-                value = (T)Convert.ChangeType(parameter, typeof(T), CultureInfo.InvariantCulture);
-            }
-
-            _execute(value);
+            _execute(parameter is T value ? value : default(T));
         }
     }
 }
