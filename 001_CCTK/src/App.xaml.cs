@@ -46,6 +46,9 @@ namespace CCTK
         /// </summary>
         public MainViewModel MainViewModel { get; private set; }
 
+        /// <summary>
+        /// Sets Instance to this application.
+        /// </summary>
         public App()
         {
             Instance = this;
@@ -86,6 +89,10 @@ namespace CCTK
             ShowAlert(TextOf(key), MessageBoxButton.OK, MessageBoxImage.Warning, 0, null);
         }
 
+        /// <summary>
+        /// The text of a resource key with the given buttons and icon; the answer of the button
+        /// pressed.
+        /// </summary>
         public MessageBoxResult ShowWindowAlert(string key, MessageBoxButton buttons, MessageBoxImage image)
         {
             return ShowAlert(TextOf(key), buttons, image, 0, null);
@@ -117,6 +124,9 @@ namespace CCTK
             return ShowChangesWillBeLostAlert("L_Ask_DiscardCurrentChanges");
         }
 
+        /// <summary>
+        /// As above, with the question of the given resource key.
+        /// </summary>
         public bool ShowChangesWillBeLostAlert(string key)
         {
             return ShowChangesWillBeLostAlert(key, null);

@@ -175,6 +175,9 @@ namespace CCTK
             Sync.PrevLastUpdate = Sync.LastUpdate;
         }
 
+        /// <summary>
+        /// Saves the proxy settings, the password encrypted as ReadRegistryForProxy reads it.
+        /// </summary>
         public static void UpdateProxyRegistry()
         {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
@@ -195,6 +198,9 @@ namespace CCTK
             }
         }
 
+        /// <summary>
+        /// Saves the download folder.
+        /// </summary>
         public static void UpdateDownloadPathRegistry()
         {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))
@@ -203,6 +209,9 @@ namespace CCTK
             }
         }
 
+        /// <summary>
+        /// Saves the status and the times of the last check and update.
+        /// </summary>
         public static void UpdateSyncRegistry()
         {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryPath))

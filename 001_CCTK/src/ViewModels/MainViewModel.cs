@@ -225,11 +225,17 @@ namespace CCTK.ViewModels
 
         #region Loading
 
+        /// <summary>
+        /// Loads a mode that reads no file (GENERIC, HOST).
+        /// </summary>
         public void DisplayData(SelectFileViewModes mode)
         {
             DisplayData(mode, new List<string>());
         }
 
+        /// <summary>
+        /// Loads a mode from one file.
+        /// </summary>
         public void DisplayData(SelectFileViewModes mode, string file)
         {
             DisplayData(mode, new List<string> { file });
@@ -683,6 +689,9 @@ namespace CCTK.ViewModels
             SetAllExported(true);
         }
 
+        /// <summary>
+        /// Unmarks every row for export.
+        /// </summary>
         public void DeselectAll()
         {
             SetAllExported(false);
@@ -732,21 +741,33 @@ namespace CCTK.ViewModels
 
         #region Popup editors
 
+        /// <summary>
+        /// Opens the advanced system management editor.
+        /// </summary>
         public void EditASM()
         {
             EditInPopup("L_ASM_Header", new asm());
         }
 
+        /// <summary>
+        /// Opens the boot order editor.
+        /// </summary>
         public void EditBootOrder()
         {
             EditInPopup("L_BootOrder_Header", new BootOrderView());
         }
 
+        /// <summary>
+        /// Opens the advanced battery charge editor.
+        /// </summary>
         public void EditAdvbatcfg()
         {
             EditInPopup("L_Advbattchrgmode_Header", new AdvBatteryView());
         }
 
+        /// <summary>
+        /// Opens the peak shift editor.
+        /// </summary>
         public void EditPeakshiftcfg()
         {
             EditInPopup("L_PeakShift_Header", new PeakshiftView());
