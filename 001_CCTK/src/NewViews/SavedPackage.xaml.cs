@@ -69,6 +69,9 @@ namespace CCTK.NewViews
                 }
             }
             this.Loaded += ManualCreatePackageView_Loaded;
+            // The page's own filter header, hooked once, so its buttons work whenever the rows show.
+            FilterControl.OnSelectAllClicked += Torritix_FilterHeader_OnSelectAllClicked;
+            FilterControl.OnDeSelectAllClicked += Torritix_FilterHeader_OnDeSelectAllClicked;
         }
         
 
@@ -104,19 +107,6 @@ namespace CCTK.NewViews
             if (_viewmodel.ViewMode != SelectFileViewModes.RECOMMENDED)
                 ColumnStatus.Visibility = System.Windows.Visibility.Hidden;
 
-            // The filter header is found by the name "FilterControl" anywhere under the main
-            // window. When no such element exists, the select-all and deselect-all handlers are
-            // not attached.
-            ControlLibrary.Controls.TorritixDataGrid.Torritix_FilterHeader fh = FindChild<ControlLibrary.Controls.TorritixDataGrid.Torritix_FilterHeader>(Application.Current.MainWindow, "FilterControl") as ControlLibrary.Controls.TorritixDataGrid.Torritix_FilterHeader;
-            ControlLibrary.Controls.TorritixDataGrid.Torritix_FilterHeader fh2 = FindChild<ControlLibrary.Controls.TorritixDataGrid.Torritix_FilterHeader>(Application.Current.MainWindow, "FilterControl") as ControlLibrary.Controls.TorritixDataGrid.Torritix_FilterHeader;
-            if (fh != null)
-            {
-                fh.OnSelectAllClicked += Torritix_FilterHeader_OnSelectAllClicked;
-            }
-            if (fh2 != null)
-            {
-                fh2.OnDeSelectAllClicked += Torritix_FilterHeader_OnDeSelectAllClicked;
-            }
             if (Torritix.CCTK.BusinessLogic.CCCTKOperations.isTorritixDebrandedSystem)
             {
                 titleHeader = "Client ";
@@ -393,8 +383,8 @@ namespace CCTK.NewViews
                                 iniFiles[0] = Path.Combine(CCCTKOperations.UserDataPath, "decryptedini.ini");
                                 _viewmodel.ViewMode = Choice;
                                 _viewmodel.DisplayData(Choice, iniFiles);
-                                uiChoiceText.Text = iniFiles[0];
-                                choiceText.Text = iniFiles[0];
+                                uiChoiceText.Text = App.LastSelectedFilePath;
+                                choiceText.Text = App.LastSelectedFilePath;
                                 bProcesed = true;
                                 File.Delete(Path.Combine(CCCTKOperations.UserDataPath, "decryptedini.ini"));
                                 uiDataGrid.Visibility = System.Windows.Visibility.Visible;
@@ -586,6 +576,9 @@ namespace CCTK.NewViews
                         if (App.Instance.ShowWindowAlert("L_EndOfSearchListReached", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                             _viewmodel.NextSearchItem(true);
                     }
+                    // The grid follows the found row but does not scroll to it by itself.
+                    if (uiDataGrid.SelectedItem != null)
+                        uiDataGrid.ScrollIntoView(uiDataGrid.SelectedItem);
                 }
 
                 catch (Exception ex)
@@ -1771,7 +1764,8 @@ namespace CCTK.NewViews
 
                 _viewmodel.DisplayData(this.Choice, iniFiles);
 
-                choiceText.Text = iniFiles[0];
+                uiChoiceText.Text = App.LastSelectedFilePath;
+                choiceText.Text = App.LastSelectedFilePath;
                 uiDataGrid.Visibility = System.Windows.Visibility.Visible;
                 footerGrid.Visibility = System.Windows.Visibility.Visible;
                 contentGrid.Visibility = System.Windows.Visibility.Visible;

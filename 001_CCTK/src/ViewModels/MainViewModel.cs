@@ -758,30 +758,38 @@ namespace CCTK.ViewModels
         }
 
         /// <summary>
-        /// Opens the advanced battery charge editor.
+        /// Opens the advanced battery charge editor. Its Enabled box edits BatteryMode directly, so
+        /// an editor closed without Save puts the mode back.
         /// </summary>
         public void EditAdvbatcfg()
         {
-            EditInPopup("L_Advbattchrgmode_Header", new AdvBatteryView());
+            bool batteryMode = BatteryView.BatteryMode;
+            if (!EditInPopup("L_Advbattchrgmode_Header", new AdvBatteryView()))
+                BatteryView.BatteryMode = batteryMode;
         }
 
         /// <summary>
-        /// Opens the peak shift editor.
+        /// Opens the peak shift editor; as with the battery editor, only Save keeps a changed mode.
         /// </summary>
         public void EditPeakshiftcfg()
         {
-            EditInPopup("L_PeakShift_Header", new PeakshiftView());
+            bool peakShiftMode = peakshiftviewmodel.PeakShiftMode;
+            if (!EditInPopup("L_PeakShift_Header", new PeakshiftView()))
+                peakshiftviewmodel.PeakShiftMode = peakShiftMode;
         }
 
         /// <summary>
         /// The editor commits to or reverts its own view model; a saved editor counts as a change.
+        /// Returns true when the editor was saved.
         /// </summary>
-        private void EditInPopup(string titleKey, object editor)
+        private bool EditInPopup(string titleKey, object editor)
         {
             DialogBox dialog = NewDialog(titleKey);
             dialog.MainContent = editor;
-            if (ShowPopup(dialog) == true)
-                IsDataModified = true;
+            if (ShowPopup(dialog) != true)
+                return false;
+            IsDataModified = true;
+            return true;
         }
 
         /// <summary>

@@ -168,7 +168,8 @@ namespace CCTK.Views.PopupContent
         /// </summary>
         private bool _signed;
         /// <summary>
-        /// Field-backed, not read from a control. Its value comes only from the loaded profile.
+        /// Bound two-way to the OAuth Signed check box. The setter raises no PropertyChanged, so
+        /// the box sees only the value present when the DataContext is set.
         /// </summary>
         public bool oauthSigned
         {
