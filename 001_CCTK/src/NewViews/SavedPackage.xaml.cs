@@ -1604,54 +1604,6 @@ namespace CCTK.NewViews
 
             _viewmodel.DeselectAll();
         }
-        /// <summary>
-        /// Depth-first search of the visual tree for an element of type T, by name when childName
-        /// is given. It returns the first match or null. A null parent returns null.
-        /// </summary>
-        public static T FindChild<T>(DependencyObject parent, string childName)
-    where T : DependencyObject
-        {
-            if (parent == null) return null;
-
-            T foundChild = null;
-
-            int childrenCount = VisualTreeHelper.GetChildrenCount(parent);
-            for (int i = 0; i < childrenCount; i++)
-            {
-                var child = VisualTreeHelper.GetChild(parent, i);
-                // If the child is not of the request child type child
-                T childType = child as T;
-                // The search only goes deeper into children that are not of type T. A T whose name
-                // does not match is neither returned nor searched below.
-                if (childType == null)
-                {
-                    // recursively drill down the tree
-                    foundChild = FindChild<T>(child, childName);
-
-                    // If the child is found, break so we do not overwrite the found child. 
-                    if (foundChild != null) break;
-                }
-                else if (!string.IsNullOrEmpty(childName))
-                {
-                    var frameworkElement = child as FrameworkElement;
-                    // If the child's name is set for search
-                    if (frameworkElement != null && frameworkElement.Name == childName)
-                    {
-                        // if the child's name is of the request name
-                        foundChild = (T)child;
-                        break;
-                    }
-                }
-                else
-                {
-                    // child element found.
-                    foundChild = (T)child;
-                    break;
-                }
-            }
-
-            return foundChild;
-        }
 
         /// <summary>
         /// Basic view (index 0) shows Category and Name and hides Option. Advanced view hides Name
