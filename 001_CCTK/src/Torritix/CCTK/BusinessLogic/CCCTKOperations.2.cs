@@ -648,7 +648,11 @@ namespace Torritix.CCTK.BusinessLogic
                     string dictKey = entry.Key;
                     Option changedOption = entry.Value;
                     
-                    Option Parent_Base_Option = CacheOfAllOptions[dictKey];
+                    if (!CacheOfAllOptions.TryGetValue(dictKey, out Option Parent_Base_Option))
+                    {
+                        wizardPreviewOptionlist.Add(entry.Value.Clone());
+                        continue;
+                    }
                     changedOption.Description = Parent_Base_Option.Description;
                     changedOption.DescriptionLong = Parent_Base_Option.DescriptionLong;
                     changedOption.DescriptionShort = Parent_Base_Option.DescriptionShort;
