@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Diagnostics;
+using System.Text;
 using System.Resources;
 using System.Xml.Linq;
 using Microsoft.Win32;
@@ -48,12 +49,16 @@ namespace Torritix.CCTK.BusinessLogic
                     // The caller's isfilecommand value is replaced here, so the exit-code branch
                     // below always runs when the utility exits in time.
                     isfilecommand = false;
+                    StringBuilder outBuf = new StringBuilder();
+                    process.OutputDataReceived += (s, e) => { if (e.Data != null) { lock (outBuf) { outBuf.AppendLine(e.Data); } } };
                     process.Start();
+                    process.BeginOutputReadLine();
                     // Waits at most 15 seconds. Unlike ExecuteCommand, this method never kills the
                     // utility if it is still running after that.
                     process.WaitForExit(15000);
                     if (process.HasExited)
                     {
+                        process.WaitForExit();
                         if (isfilecommand == false)
                         {
                             // Exit code 0 is the only path that returns the utility's output as
@@ -61,7 +66,8 @@ namespace Torritix.CCTK.BusinessLogic
                             // and FAIL.
                             if (process.ExitCode == 0)
                             {
-                                StreamReader sOut = process.StandardOutput;
+                                TextReader sOut;
+                                lock (outBuf) { sOut = new StringReader(outBuf.ToString()); }
                                 string fOut = "";
                                 // Blank lines are dropped and every kept line ends in "\r\n". For
                                 // example, "a", "", "b" becomes "a\r\nb\r\n" before the trim
@@ -129,7 +135,8 @@ namespace Torritix.CCTK.BusinessLogic
                         // The utility is still running after 15 seconds. Whatever output is
                         // buffered by now is returned as the profile, and the status stays
                         // SUCCESS.
-                        StreamReader sOut = process.StandardOutput;
+                        TextReader sOut;
+                        lock (outBuf) { sOut = new StringReader(outBuf.ToString()); }
                         string fOut = "";
                         while (sOut.Peek() >= 0)
                         {
