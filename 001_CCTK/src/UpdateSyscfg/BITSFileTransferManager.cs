@@ -78,7 +78,10 @@ namespace CCTK.UpdateSyscfg
                         fileTransferOperation.Progress = progress;
                         // Inserting at the front keeps the list newest first, so a lookup by job
                         // id finds the latest operation.
-                        _fileTransferOperations.Insert(0, fileTransferOperation);
+                        lock (_fileTransferOperations)
+                        {
+                            _fileTransferOperations.Insert(0, fileTransferOperation);
+                        }
                     }
                     return (IFileTransferOperation)fileTransferOperation;
                 }
@@ -157,7 +160,11 @@ namespace CCTK.UpdateSyscfg
         {
             // Matches the operation Guid against the BITS job id. Null when nothing matches or the
             // match isn't a BITS operation.
-            var operation = _fileTransferOperations.FirstOrDefault(o => o.Guid == job.JobId);
+            IFileTransferOperation operation;
+            lock (_fileTransferOperations)
+            {
+                operation = _fileTransferOperations.FirstOrDefault(o => o.Guid == job.JobId);
+            }
 
             if (operation != null)
             {
@@ -227,13 +234,15 @@ namespace CCTK.UpdateSyscfg
                 }
                 catch (Exception e)
                 {
-                    // Any job that can't be wrapped or read is cancelled, whatever its display
-                    // name.
+                    // Any job named by this manager that can't be wrapped or read is cancelled.
                     Debug.WriteLine("Something wrong with this job [" + job.Value.DisplayName + "]. Cancelling." , this.GetType().ToString());
                     Debug.WriteLine(e, this.GetType().ToString());
 
                     //Remove Bad jobs that could confuse UpdateSyscfg
-                    job.Value.Cancel();
+                    if (job.Value.DisplayName.StartsWith("DCC" + JOB_NAME_SEPERATOR, StringComparison.Ordinal))
+                    {
+                        job.Value.Cancel();
+                    }
                 }
             }
 
@@ -250,7 +259,12 @@ namespace CCTK.UpdateSyscfg
         {
             // Only BITS operations are refreshed; other IFileTransferOperation types in the list
             // are skipped.
-            foreach (var operation in _fileTransferOperations)
+            List<IFileTransferOperation> operations;
+            lock (_fileTransferOperations)
+            {
+                operations = _fileTransferOperations.ToList();
+            }
+            foreach (var operation in operations)
             {
                 if (operation is BITSFileTransferOperation)
                 {
