@@ -35,8 +35,7 @@ namespace CCTK.UpdateSyscfg
         private static IReadOnlyDictionary<string, List<string>> ParseCertificate(X509Certificate2 certificate) {
             Dictionary<string, List<string>> attrs = new Dictionary<string, List<string>>();
 
-            foreach (var parsedAttr in certificate.Subject
-                .Split(',')
+            foreach (var parsedAttr in SplitSubject(certificate.Subject)
                 .Select(item => item.Split('='))
                 .Where(items => items.Length == 2)) {
 
@@ -50,6 +49,25 @@ namespace CCTK.UpdateSyscfg
             }
 
             return attrs;
+        }
+
+        private static List<string> SplitSubject(string subject) {
+            var parts = new List<string>();
+            var current = new System.Text.StringBuilder();
+            bool quoted = false;
+            foreach (char c in subject) {
+                if (c == '"') {
+                    quoted = !quoted;
+                }
+                if (c == ',' && !quoted) {
+                    parts.Add(current.ToString());
+                    current.Clear();
+                } else {
+                    current.Append(c);
+                }
+            }
+            parts.Add(current.ToString());
+            return parts;
         }
         
         private static bool IsChainValid(X509Certificate2 certificate) {
