@@ -54,8 +54,8 @@ namespace CCTK.UtilityClasses
         /// <param name="width"></param>
        public DynamicButtonSizeChange(string btn1Content, string btn2Content, string btn3Content, ref double width)
         {
-            // Only a caption strictly longer than both others replaces the first one. On a tie for
-            // longest, btn1Content is measured, e.g. "OK", "Cancel", "Cancel" measures "OK".
+            // The longest caption is measured. On a tie for longest, the earlier caption is
+            // measured, e.g. "OK", "Cancel", "Cancel" measures btn2Content.
             string text = btn1Content;
 
             // An empty caption counts as length 0.
@@ -75,7 +75,7 @@ namespace CCTK.UtilityClasses
             {
                 text = btn1Content;
             }
-            if (text2_lgth > text1_lgth && text2_lgth > text3_lgth)
+            if (text2_lgth > text1_lgth && text2_lgth >= text3_lgth)
             {
                 text = btn2Content;
             }
