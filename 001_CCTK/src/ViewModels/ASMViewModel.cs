@@ -138,7 +138,7 @@ namespace CCTK.ViewModels
         /// <summary>
         /// Returns false at the first invalid row after showing its alert, so later rows are not
         /// checked and earlier rows keep any filled-in defaults. An exception is shown as an alert
-        /// and the method still returns true.
+        /// and the method returns false.
         /// </summary>
         public bool Commit()
         {
@@ -253,6 +253,7 @@ namespace CCTK.ViewModels
             catch (Exception ex)
             {
                 App.Instance.ShowWindowAlert(ex);
+                return false;
             }
             return true;
         }
@@ -266,7 +267,7 @@ namespace CCTK.ViewModels
                 asmCollectionInView.Clear();
                 _asmCollectionBeforeEdit.ForEach(item =>
                 {
-                    asmCollectionInView.Add(item);
+                    asmCollectionInView.Add(item.Clone());
                 });
             }
             this.IsDataModified = false;
