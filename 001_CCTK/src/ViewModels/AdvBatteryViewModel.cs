@@ -210,7 +210,7 @@ namespace CCTK.ViewModels
                 BatteryCollectionInView.Clear();
                 _AdvBattCfgCollectionBeforeEdit.ForEach(item =>
                 {
-                    BatteryCollectionInView.Add(item);
+                    BatteryCollectionInView.Add(item.Clone());
                 });
             }
             IsDataModified = false;
