@@ -184,7 +184,7 @@ namespace CCTK.ViewModels
             if (_PeakShiftCollectionBeforeEdit != null)
             {
                 PeakShiftCollectionInView.Clear();
-                _PeakShiftCollectionBeforeEdit.ForEach(item => PeakShiftCollectionInView.Add(item));
+                _PeakShiftCollectionBeforeEdit.ForEach(item => PeakShiftCollectionInView.Add(item.Clone()));
             }
             IsDataModified = false;
 #if DEBUG
