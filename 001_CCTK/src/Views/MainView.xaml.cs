@@ -163,12 +163,16 @@ namespace CCTK.Views
         {
             _desiredNavigationItem = LeftNav_Home;
             // Only warn when there are changes and the click would actually change the page; if
-            // the user declines, the click still goes through to the list.
+            // the user declines, the click is handled so the list does not navigate.
             if (App.Instance.MainViewModel.IsDataModified && LeftNav.SelectedItem != _desiredNavigationItem)
             {
                 if (App.Instance.ShowChangesWillBeLostAlert())
                 {
                     DiscardCurrentChanges();
+                }
+                else
+                {
+                    e.Handled = true;
                 }
             }
         }
@@ -187,6 +191,10 @@ namespace CCTK.Views
                 {
                     DiscardCurrentChanges();
                 }
+                else
+                {
+                    e.Handled = true;
+                }
             }
         }
 
@@ -199,6 +207,10 @@ namespace CCTK.Views
                 {
                     DiscardCurrentChanges();
 
+                }
+                else
+                {
+                    e.Handled = true;
                 }
             }
         }
