@@ -228,6 +228,11 @@ namespace CCTK.Views.Major
                 }
 
                 this.uiBreadcrumb.SelectedIndex -= MoveOffset;
+                if (this.uiBreadcrumb.SelectedIndex == 0)
+                {
+                    this.uiBackButton.Visibility = Visibility.Hidden;
+                    this.uiNextButton.Visibility = Visibility.Hidden;
+                }
             }
             else if (this.uiBreadcrumb.SelectedIndex > 0)
             {
