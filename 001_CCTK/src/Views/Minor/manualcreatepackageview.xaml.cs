@@ -253,7 +253,10 @@ namespace CCTK.Views.Minor
                 // remembered, so the selection matches the loaded data.
                 if (!DoChoiceSelection())
                 {
-                    _desiredButtonToSelect.IsChecked = true;
+                    if (_desiredButtonToSelect != null)
+                        _desiredButtonToSelect.IsChecked = true;
+                    else
+                        radiobutton.IsChecked = false;
                     radiobutton = _desiredButtonToSelect;
                 }
 
