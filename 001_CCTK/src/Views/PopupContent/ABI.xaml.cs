@@ -101,6 +101,7 @@ namespace CCTK.Views.PopupContent
         /// The _is loaded
         /// </summary>
         private bool _isLoaded = false;
+        private bool _okEnabledBeforeShade = true;
         private string _viewmode;
 
         /// <summary>
@@ -1003,10 +1004,13 @@ namespace CCTK.Views.PopupContent
             uiClearTextCheckSetup.IsChecked = false;
             uiClearTextCheckSystem.IsChecked = false;
             uiClearTextCheckHDD.IsChecked = false;
-            _viewmodel.abiCollectionInView.Clear();
 
             // Indicate that the Owner dialog should close with DialogResult.Cancel
             _dialogBox.Close();
+            if (_window == null || !_window.IsVisible)
+            {
+                _viewmodel.abiCollectionInView.Clear();
+            }
         }
 
         private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -1323,150 +1327,162 @@ namespace CCTK.Views.PopupContent
                     string fileName = dlg.FileName;
 
                     ShadeDown();
-                    STATUS PassphraseStatus = DecryptData(fileName);
-                    ShadeUp();
+                    STATUS PassphraseStatus;
+                    try
+                    {
+                        PassphraseStatus = DecryptData(fileName);
+                    }
+                    finally
+                    {
+                        ShadeUp();
+                    }
 
                     string dstfilename = Path.Combine(CCCTKOperations.ABIPath, "ABIKeysDecrypted");
 
-                    if (PassphraseStatus == STATUS.SUCCESS)
+                    try
                     {
-                        XmlDocument ABIxml = new XmlDocument(); //xml
-                        ABIxml.Load(dstfilename);
-                        XmlNodeList ABINodes = ABIxml.SelectNodes("/ABI_Keys/Provisioning_Key");
-
-                        // This local shadows the field. It is copied back only when both loops
-                        // finish, so an early return leaves the field unchanged.
-                        int keyindex = 0;
-                        provnum = 0;
-                        commnum = 0;
-
-                        foreach (XmlNode Provision in ABINodes)
+                        if (PassphraseStatus == STATUS.SUCCESS)
                         {
-                            // Only one provisioning key is allowed. A second one empties the list
-                            // and shows L_ProvKeyError.
-                            if (provnum < 1)
+                            XmlDocument ABIxml = new XmlDocument(); //xml
+                            ABIxml.Load(dstfilename);
+                            XmlNodeList ABINodes = ABIxml.SelectNodes("/ABI_Keys/Provisioning_Key");
+
+                            // This local shadows the field. It is copied back only when both loops
+                            // finish, so an early return leaves the field unchanged.
+                            int keyindex = 0;
+                            provnum = 0;
+                            commnum = 0;
+
+                            foreach (XmlNode Provision in ABINodes)
                             {
-                                ABI_Keys key = new ABI_Keys();
-                                key.keytypes.Add("Provisioning");
-                                key.keytypes.Add("Command");
-                                // Provisioning rows offer only Add, while command rows offer Add
-                                // and Delete.
-                                key.provOperations.Add("Add");
-                                key.keyType = "Provisioning";
-                                key.index = keyindex;
-                                // Provision_Operation and Certificate must exist. A missing one
-                                // throws, and the catch below shows L_KeysXmlError. Private and
-                                // PrivatePass are optional.
-                                key.provOperation = Provision["Provision_Operation"].InnerText;
-                                key.certificate = Provision["Certificate"].InnerText;
-                                if (Provision["Private"] != null)
+                                // Only one provisioning key is allowed. A second one empties the list
+                                // and shows L_ProvKeyError.
+                                if (provnum < 1)
                                 {
-                                    key.privatekey = Provision["Private"].InnerText;
-                                    key.isPrivateKeySelected = true;
+                                    ABI_Keys key = new ABI_Keys();
+                                    key.keytypes.Add("Provisioning");
+                                    key.keytypes.Add("Command");
+                                    // Provisioning rows offer only Add, while command rows offer Add
+                                    // and Delete.
+                                    key.provOperations.Add("Add");
+                                    key.keyType = "Provisioning";
+                                    key.index = keyindex;
+                                    // Provision_Operation and Certificate must exist. A missing one
+                                    // throws, and the catch below shows L_KeysXmlError. Private and
+                                    // PrivatePass are optional.
+                                    key.provOperation = Provision["Provision_Operation"].InnerText;
+                                    key.certificate = Provision["Certificate"].InnerText;
+                                    if (Provision["Private"] != null)
+                                    {
+                                        key.privatekey = Provision["Private"].InnerText;
+                                        key.isPrivateKeySelected = true;
+                                    }
+                                    if (Provision["PrivatePass"] != null) { key.privatekeypass = Provision["PrivatePass"].InnerText; }
+
+                                    //lets convert decrypted cert to pem format
+                                    string certificatedec = key.certificate;
+                                    int certificateLength = certificatedec.Length;
+                                    X509Certificate2 PemCert = ConvertPemtoDer(certificatedec, certificateLength);
+
+                                    string issueName = PemCert.Issuer;
+                                    string validfromdate = PemCert.NotBefore.ToString();
+                                    string validtilldate = PemCert.NotAfter.ToString();
+                                    string subject = PemCert.Subject;
+                                    string version = PemCert.Version.ToString();
+                                    string signalgo = PemCert.SignatureAlgorithm.ToString();
+
+                                    key.issuerName = issueName;
+                                    key.validFrom = validfromdate;
+                                    key.validTill = validtilldate;
+                                    key.version = version;
+                                    key.subject = subject;
+                                    key.signalgo = signalgo;
+                                    tool.Content = certificatedec;
+
+                                    CacheOfABIOptions.Add(key.index, key);
+                                    _viewmodel.abiCollectionInView.Add(key);
+                                    keyindex++;
+                                    provnum++;
+                                    key.certtooltip = certificatedec;
                                 }
-                                if (Provision["PrivatePass"] != null) { key.privatekeypass = Provision["PrivatePass"].InnerText; }
-
-                                //lets convert decrypted cert to pem format
-                                string certificatedec = key.certificate;
-                                int certificateLength = certificatedec.Length;
-                                X509Certificate2 PemCert = ConvertPemtoDer(certificatedec, certificateLength);
-
-                                string issueName = PemCert.Issuer;
-                                string validfromdate = PemCert.NotBefore.ToString();
-                                string validtilldate = PemCert.NotAfter.ToString();
-                                string subject = PemCert.Subject;
-                                string version = PemCert.Version.ToString();
-                                string signalgo = PemCert.SignatureAlgorithm.ToString();
-
-                                key.issuerName = issueName;
-                                key.validFrom = validfromdate;
-                                key.validTill = validtilldate;
-                                key.version = version;
-                                key.subject = subject;
-                                key.signalgo = signalgo;
-                                tool.Content = certificatedec;
-
-                                CacheOfABIOptions.Add(key.index, key);
-                                _viewmodel.abiCollectionInView.Add(key);
-                                keyindex++;
-                                provnum++;
-                                key.certtooltip = certificatedec;
-                            }
-                            else
-                            {
-                                CacheOfABIOptions.Clear();
-                                _viewmodel.abiCollectionInView.Clear();
-                                string _msgstr = "L_ProvKeyError";
-                                App.Instance.ShowWindowAlert(_msgstr, MessageBoxButton.OK, MessageBoxImage.Error);
-                                return;
-                            }
-                        }
-
-                        foreach (XmlNode Command in ABIxml.SelectNodes("/ABI_Keys/Command_Key"))
-                        {
-                            // Up to 7 command keys are allowed. An eighth empties the list and
-                            // shows L_CommKeyError.
-                            if ((commnum < 7))
-                            {
-                                ABI_Keys key = new ABI_Keys();
-                                key.keytypes.Add("Provisioning");
-                                key.keytypes.Add("Command");
-                                key.provOperations.Add("Add");
-                                key.provOperations.Add("Delete");
-                                key.index = keyindex;
-                                key.keyType = "Command";
-                                key.provOperation = Command["Provision_Operation"].InnerText;
-                                key.certificate = Command["Certificate"].InnerText;
-                                if (Command["Private"] != null)
+                                else
                                 {
-                                    key.privatekey = Command["Private"].InnerText;
-                                    key.isPrivateKeySelected = true;
+                                    CacheOfABIOptions.Clear();
+                                    _viewmodel.abiCollectionInView.Clear();
+                                    string _msgstr = "L_ProvKeyError";
+                                    App.Instance.ShowWindowAlert(_msgstr, MessageBoxButton.OK, MessageBoxImage.Error);
+                                    return;
                                 }
-                                if (Command["PrivatePass"] != null) { key.privatekeypass = Command["PrivatePass"].InnerText; }
-
-                                //lets convert decrypted cert to pem format
-                                string certificatedec = key.certificate;
-                                int certificateLength = certificatedec.Length;
-                                X509Certificate2 PemCert2 = ConvertPemtoDer(certificatedec, certificateLength);
-                                certStore.Add(PemCert2);
-                                string issueName = PemCert2.Issuer;
-                                string validfromdate = PemCert2.NotBefore.ToString();
-                                string validtilldate = PemCert2.NotAfter.ToString();
-                                string subject = PemCert2.Subject;
-                                string version = PemCert2.Version.ToString();
-                                string signalgo = PemCert2.SignatureAlgorithm.ToString();
-
-                                key.issuerName = issueName;
-                                key.validFrom = validfromdate;
-                                key.validTill = validtilldate;
-                                key.version = version;
-                                key.subject = subject;
-                                key.signalgo = signalgo;
-                                tool.Content = certificatedec;
-
-                                CacheOfABIOptions.Add(key.index, key);
-                                _viewmodel.abiCollectionInView.Add(key);
-                                keyindex++;
-                                commnum++;
-                                key.certtooltip = certificatedec;
                             }
-                            else
+
+                            foreach (XmlNode Command in ABIxml.SelectNodes("/ABI_Keys/Command_Key"))
                             {
-                                CacheOfABIOptions.Clear();
-                                _viewmodel.abiCollectionInView.Clear();
-                                string _msgstr = "L_CommKeyError";
-                                App.Instance.ShowWindowAlert(_msgstr, MessageBoxButton.OK, MessageBoxImage.Error);
-                                return;
+                                // Up to 7 command keys are allowed. An eighth empties the list and
+                                // shows L_CommKeyError.
+                                if ((commnum < 7))
+                                {
+                                    ABI_Keys key = new ABI_Keys();
+                                    key.keytypes.Add("Provisioning");
+                                    key.keytypes.Add("Command");
+                                    key.provOperations.Add("Add");
+                                    key.provOperations.Add("Delete");
+                                    key.index = keyindex;
+                                    key.keyType = "Command";
+                                    key.provOperation = Command["Provision_Operation"].InnerText;
+                                    key.certificate = Command["Certificate"].InnerText;
+                                    if (Command["Private"] != null)
+                                    {
+                                        key.privatekey = Command["Private"].InnerText;
+                                        key.isPrivateKeySelected = true;
+                                    }
+                                    if (Command["PrivatePass"] != null) { key.privatekeypass = Command["PrivatePass"].InnerText; }
+
+                                    //lets convert decrypted cert to pem format
+                                    string certificatedec = key.certificate;
+                                    int certificateLength = certificatedec.Length;
+                                    X509Certificate2 PemCert2 = ConvertPemtoDer(certificatedec, certificateLength);
+                                    certStore.Add(PemCert2);
+                                    string issueName = PemCert2.Issuer;
+                                    string validfromdate = PemCert2.NotBefore.ToString();
+                                    string validtilldate = PemCert2.NotAfter.ToString();
+                                    string subject = PemCert2.Subject;
+                                    string version = PemCert2.Version.ToString();
+                                    string signalgo = PemCert2.SignatureAlgorithm.ToString();
+
+                                    key.issuerName = issueName;
+                                    key.validFrom = validfromdate;
+                                    key.validTill = validtilldate;
+                                    key.version = version;
+                                    key.subject = subject;
+                                    key.signalgo = signalgo;
+                                    tool.Content = certificatedec;
+
+                                    CacheOfABIOptions.Add(key.index, key);
+                                    _viewmodel.abiCollectionInView.Add(key);
+                                    keyindex++;
+                                    commnum++;
+                                    key.certtooltip = certificatedec;
+                                }
+                                else
+                                {
+                                    CacheOfABIOptions.Clear();
+                                    _viewmodel.abiCollectionInView.Clear();
+                                    string _msgstr = "L_CommKeyError";
+                                    App.Instance.ShowWindowAlert(_msgstr, MessageBoxButton.OK, MessageBoxImage.Error);
+                                    return;
+                                }
                             }
+                            //bring it back to the current keycount
+                            this.keyindex = keyindex;
                         }
-                        //bring it back to the current keycount
-                        this.keyindex = keyindex;
                     }
-
-                    // The plain-text key file is removed once it has been parsed.
-                    if (File.Exists(Path.Combine(CCCTKOperations.ABIPath, "ABIKeysDecrypted")))
+                    finally
                     {
-                        File.Delete(Path.Combine(CCCTKOperations.ABIPath, "ABIKeysDecrypted"));
+                        // The plain-text key file is removed, also when parsing stops early.
+                        if (File.Exists(Path.Combine(CCCTKOperations.ABIPath, "ABIKeysDecrypted")))
+                        {
+                            File.Delete(Path.Combine(CCCTKOperations.ABIPath, "ABIKeysDecrypted"));
+                        }
                     }
 
                     // Auto width once rows exist. OnabirowRemove returns to SizeToHeader when the
@@ -1849,6 +1865,7 @@ namespace CCTK.Views.PopupContent
             _dialogBox.BackgroundColor = "#cccccc";
             uiDataGrid2.IsEnabled = false;
             AddCert.IsEnabled = false;
+            _okEnabledBeforeShade = uiOkButton.IsEnabled;
             uiOkButton.IsEnabled = false;
             uiCancelButton.IsEnabled = false;
         }
@@ -1863,10 +1880,10 @@ namespace CCTK.Views.PopupContent
             MainTab.Background = White_brush;
             Footer.Background = new SolidColorBrush(Uprightcolor);
             _dialogBox.BackgroundColor = "#ffffff";
-            uiDataGrid2.IsEnabled = true;
-            AddCert.IsEnabled = true;
-            // Enables OK without rerunning password validation.
-            uiOkButton.IsEnabled = true;
+            uiDataGrid2.IsEnabled = ClearProv.IsChecked != true;
+            AddCert.IsEnabled = ClearProv.IsChecked != true;
+            // Restores OK to the state it had before ShadeDown.
+            uiOkButton.IsEnabled = _okEnabledBeforeShade;
             uiCancelButton.IsEnabled = true;
         }
 
