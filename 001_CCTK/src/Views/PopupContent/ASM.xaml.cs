@@ -87,6 +87,11 @@ namespace CCTK.Views.PopupContent
             {
                 _window = Window.GetWindow(this);
                 _window.Closing += new System.ComponentModel.CancelEventHandler(AsmView_Closing);
+                _window.Closed += (s, args) =>
+                {
+                    if (_viewmodel != null)
+                        _viewmodel.asmCollectionInView.CollectionChanged -= asmInView_CollectionChanged;
+                };
             }
             _isLoaded = true;
 
