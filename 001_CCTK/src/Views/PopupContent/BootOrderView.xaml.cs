@@ -230,14 +230,17 @@ namespace CCTK.Views.PopupContent
         //Event handler for remove button in each denice row clicked
         private void OnDevicerowRemove(object sender, RoutedEventArgs e)
         {
-            // Removal uses the grid's selected row, not the row whose button was clicked. The two
-            // can differ.
+            // Removal uses the row whose button was clicked, found through the button's DataContext.
             if (_viewmodel.BootListType == BootOrderType.NOTSET)
             {
                 App.Instance.ShowWindowAlert("L_ErrorMsg_SelectBootOrderType");
                 return;
             }
-            var selectedIndex = uiDataGrid.SelectedIndex;
+            var clickedElement = sender as FrameworkElement;
+            var clickedRow = clickedElement != null ? clickedElement.DataContext as BootOrder : null;
+            var selectedIndex = clickedRow != null ? _viewmodel.BootOrderCollectionInView.IndexOf(clickedRow) : -1;
+            if (selectedIndex < 0)
+                return;
             _viewmodel.RemoveAt(selectedIndex);
         }
 
