@@ -148,8 +148,8 @@ namespace CCTK.Views.PopupContent
 			this.uiPasswordPlainSystem.TextChanged += new TextChangedEventHandler(uiPasswordPlainSystem_TextChanged);
             this.uiPasswordPlainHDD.TextChanged += new TextChangedEventHandler(uiPasswordPlainHDD_TextChanged);
             // Unlike the password tabs, edits in the plain passphrase box go to validation and are
-            // not copied into the masked box. That copy happens only when show-characters is
-            // cleared. OK reads the masked box.
+            // not copied into the masked box. That copy happens when show-characters is
+            // cleared, and on OK. OK reads the masked box.
             this.uiPassphrasePlain.TextChanged += new TextChangedEventHandler(uiPassphrase_TextChanged);
             this.uiNoPwdSetup.Checked += new RoutedEventHandler(uiNoPwdSetup_Checked);
             this.uiAddPwdSetup.Checked += new RoutedEventHandler(uiAddPwdSetup_Checked);
@@ -929,6 +929,8 @@ namespace CCTK.Views.PopupContent
 
             if (this.uiAddPassphrase.IsChecked.GetValueOrDefault())
             {
+                if (this.uiClearTextCheckPassphrase.IsChecked.GetValueOrDefault())
+                    this.uiPassphraseMasked.Password = this.uiPassphrasePlain.Text;
                 if (string.IsNullOrEmpty(this.uiPassphraseMasked.Password))
                 {
                     this.uiMessageTextBoxPassphrase.Text = App.rm.GetString("L_PasswordRequired");
@@ -953,8 +955,8 @@ namespace CCTK.Views.PopupContent
                         MainTab.SelectedIndex = 3;
                     return;
                 }
-                // The 10 to 32 length rule and the character-class rules are not repeated here.
-                // They are applied only by the live validation that enables the OK button.
+                // The 10 to 32 length rule and the character-class rules are checked again below,
+                // as in the live validation that enables the OK button.
                 if (this.uiPassphraseMasked.Password.CompareTo(" ") != 0)
                     if (this.uiPassphraseMasked.Password.Length < 1)
                     {
@@ -964,6 +966,19 @@ namespace CCTK.Views.PopupContent
                             MainTab.SelectedIndex = 3;
                         return;
                     }
+                string passphrase = this.uiPassphraseMasked.Password;
+                if (passphrase.Length < 10 || passphrase.Length > PASSWORD_MAX_LENGTH ||
+                    !Regex.Match(passphrase, "[a-z]", RegexOptions.ECMAScript).Success ||
+                    !Regex.Match(passphrase, "[A-Z]", RegexOptions.ECMAScript).Success ||
+                    !Regex.Match(passphrase, "[0-9]", RegexOptions.ECMAScript).Success ||
+                    !Regex.Match(passphrase, "[\\x21-\\x2F\\x3A-\\x40\\x5B-\\x60\\x7B-\\x7E]", RegexOptions.ECMAScript).Success)
+                {
+                    SystemSounds.Beep.Play();
+                    this.uiMessageTextBoxPassphrase.Text = App.rm.GetString("L_PasswordInvalid");
+                    if (MainTab.SelectedIndex != 3)
+                        MainTab.SelectedIndex = 3;
+                    return;
+                }
                  _strPassphrase = ToSecureString(this.uiPassphraseMasked.Password);
             }
             else
