@@ -170,22 +170,29 @@ namespace CCTK.Views.PopupContent
         }
 
         /// <summary>
-        /// Rejects the keystroke once the masked box already holds 32 characters. The plain box
-        /// uses this handler too; this still works because its text is mirrored into the masked
-        /// box.
+        /// Rejects a keystroke other than an edit or navigation key once the masked box already
+        /// holds 32 characters. The plain box uses this handler too; this still works because its
+        /// text is mirrored into the masked box.
         /// </summary>
         private void setupPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH && !IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
             }
         }
 
+        internal static bool IsEditOrNavigationKey(Key key)
+        {
+            return key == Key.Back || key == Key.Delete || key == Key.Tab
+                || key == Key.Left || key == Key.Right || key == Key.Up || key == Key.Down
+                || key == Key.Home || key == Key.End || key == Key.Enter || key == Key.Escape;
+        }
+
         private void setupConfirmPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH && !IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
