@@ -142,8 +142,12 @@ namespace CCTK.Views.PopupContent
 
         private void OnDevicerowRemove(object sender, RoutedEventArgs e)
         {
-            int index = uiDataGrid.SelectedIndex;
-            // SelectedIndex is -1 when no row is selected; RemoveAt receives it unchanged.
+            // Removal uses the row whose button was clicked, found through the button's DataContext.
+            var clickedElement = sender as FrameworkElement;
+            var clickedRow = clickedElement != null ? clickedElement.DataContext as DataClasses.ASM : null;
+            int index = clickedRow != null ? _viewmodel.asmCollectionInView.IndexOf(clickedRow) : -1;
+            if (index < 0)
+                return;
             _viewmodel.RemoveAt(index);            
         }
 
