@@ -361,6 +361,11 @@ namespace CCTK.Views.PopupContent
                 // Get the owner
                 _window = Window.GetWindow(this);
                 _window.Closing += AbiView_Closing;
+                _window.Closed += (s, args) =>
+                {
+                    if (_viewmodel != null)
+                        _viewmodel.abiCollectionInView.CollectionChanged -= abiInView_CollectionChanged;
+                };
             }
             _isLoaded = true;
             new UtilityClasses.DynamicButtonSizeChange(ref uiOkButton, ref uiCancelButton);

@@ -90,6 +90,11 @@ namespace CCTK.Views.PopupContent
             {
                 _window = Window.GetWindow(this);
                 _window.Closing += BootOrderView_Closing;
+                _window.Closed += (s, args) =>
+                {
+                    if (_viewmodel != null)
+                        _viewmodel.BootOrderCollectionInView.CollectionChanged -= BootOrderCollectionInView_CollectionChanged;
+                };
             }
 
             // When legacy support is off, the list-type picker and active toggle are hidden and
