@@ -531,7 +531,7 @@ namespace CCTK.Views.PopupContent
         {
             // The plain setup box shares this handler. It mirrors the masked box, so the masked
             // length is the one checked.
-            if (uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -539,7 +539,7 @@ namespace CCTK.Views.PopupContent
         }
         private void setupConfirmPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -547,7 +547,7 @@ namespace CCTK.Views.PopupContent
         }
         private void sysPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (uiPasswordMaskedSystem.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordMaskedSystem.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -555,7 +555,7 @@ namespace CCTK.Views.PopupContent
         }
         private void sysConfirmPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (uiPasswordConfirmSystem.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordConfirmSystem.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;

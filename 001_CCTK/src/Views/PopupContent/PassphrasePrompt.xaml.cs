@@ -131,7 +131,7 @@ namespace CCTK.Views.PopupContent
             // The plain box shares this handler and is measured through the masked box, which
             // mirrors it. The length is read before this key is applied, so at 32 characters
             // further keys are swallowed and the alert is shown.
-            if (this.uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -145,7 +145,7 @@ namespace CCTK.Views.PopupContent
         /// <param name="e"></param>
         void setupConfirmPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;

@@ -107,7 +107,7 @@ namespace CCTK.Views.PopupContent
         /// </summary>
         private void setupPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -116,7 +116,7 @@ namespace CCTK.Views.PopupContent
 
         private void setupConfirmPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;

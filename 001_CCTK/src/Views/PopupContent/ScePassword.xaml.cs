@@ -364,13 +364,13 @@ namespace CCTK.Views.PopupContent
         }
         #endregion
         /// <summary>
-        /// KeyDown runs before the key is applied, hence &gt;=. At 32 characters the next key is
-        /// refused with an alert. The plain setup box shares this handler and checks the masked
-        /// box, which mirrors it.
+        /// KeyDown runs before the key is applied, hence &gt;=. At 32 characters the next key,
+        /// unless it edits or moves, is refused with an alert. The plain setup box shares this
+        /// handler and checks the masked box, which mirrors it.
         /// </summary>
         private void setupPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordMaskedSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -379,7 +379,7 @@ namespace CCTK.Views.PopupContent
 
         private void setupConfirmPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordConfirmSetup.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -388,7 +388,7 @@ namespace CCTK.Views.PopupContent
 
         private void passphraseConfirm_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.uiConfirmPassphrase.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiConfirmPassphrase.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PassphraseLength");
                 e.Handled = true;
@@ -396,7 +396,7 @@ namespace CCTK.Views.PopupContent
         }
         private void passphrase_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.uiPassphraseMasked.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPassphraseMasked.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PassphraseLength");
                 e.Handled = true;
@@ -406,7 +406,7 @@ namespace CCTK.Views.PopupContent
         {
             // Checks the plain box itself, because its text is not mirrored into the masked box
             // while shown.
-            if (this.uiPassphrasePlain.Text.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPassphrasePlain.Text.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PassphraseLength");
                 e.Handled = true;
@@ -414,7 +414,7 @@ namespace CCTK.Views.PopupContent
         }
         private void sysPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.uiPasswordMaskedSystem.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordMaskedSystem.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -423,7 +423,7 @@ namespace CCTK.Views.PopupContent
 
         private void sysConfirmPwd_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.uiPasswordConfirmSystem.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordConfirmSystem.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;

@@ -446,7 +446,7 @@ namespace CCTK.Views.PopupContent
         {
             // Blocks further key presses once the box holds 32 characters; validation separately
             // rejects anything longer.
-            if (this.uiPasswordMasked.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordMasked.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
@@ -455,7 +455,7 @@ namespace CCTK.Views.PopupContent
 
         private void confirmPassword_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (this.uiPasswordConfirm.Password.Length >= PASSWORD_MAX_LENGTH)
+            if (this.uiPasswordConfirm.Password.Length >= PASSWORD_MAX_LENGTH && !Warning.IsEditOrNavigationKey(e.Key))
             {
                 App.Instance.ShowWindowAlert("L_PasswordLength");
                 e.Handled = true;
