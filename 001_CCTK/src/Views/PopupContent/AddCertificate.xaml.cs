@@ -112,16 +112,16 @@ namespace CCTK.Views.PopupContent
 
              ToolTip toolTip = new Torritix_ToolTip();
              ToolTip toolTip1 = new Torritix_ToolTip();
-             // Step 1 – Fetch path of certificate from user
+             // Fetch path of certificate from user
              Nullable<bool> result = dlg.ShowDialog();
             if (result == true)
             {
 
-            //Step 2 – Read the contents of .pem file
+            // Read the contents of .pem file
             string filename = dlg.FileName;
                 string cert = System.IO.File.ReadAllText(filename);
 
-            //Step 3 – If file contents start from '-----BEGIN CERTIFICATE-----‘ , then only perform certificate validation
+            // If file contents start from '-----BEGIN CERTIFICATE-----‘ , then only perform certificate validation
             if(cert.StartsWith("-----BEGIN CERTIFICATE-----"))
             {
                     // This is stored before parsing. If parsing then throws, the stored text is
@@ -130,7 +130,7 @@ namespace CCTK.Views.PopupContent
                 int certlen = cert.Length;
 
 
-                    //Step 4 – Convert .pem content to X509Certificate
+                    // Convert .pem content to X509Certificate
                     X509Certificate2 ProvKeyCert = ConvertPemtoDer(cert, certlen);
 
                      issuerName = ProvKeyCert.Issuer.ToString();
@@ -153,7 +153,7 @@ namespace CCTK.Views.PopupContent
                          // loaded expired file does not stay visible.
                          ValidityWarning.Visibility = Visibility.Hidden;
                         }
-                        //Step 5 – Verify certificate for valid certificate chain, not revoked, vaild time associations for certificate.
+                        // Verify certificate for valid certificate chain, not revoked, vaild time associations for certificate.
                      bool status = ProvKeyCert.Verify();
                     
                         
@@ -162,7 +162,7 @@ namespace CCTK.Views.PopupContent
                         if (status) UEFIVarible = App.rm.GetString("L_Passed");
                         else UEFIVarible = App.rm.GetString("L_Failed");
 
-                        //Step 6 – Fetch and Display the results of certificate verification. “Passed” or “Failed”.
+                        // Fetch and Display the results of certificate verification. “Passed” or “Failed”.
                         CertificateValidationValue.Text = UEFIVarible;
                         if (status)
                         {
@@ -171,7 +171,7 @@ namespace CCTK.Views.PopupContent
                         else toolTip1.Content = App.rm.GetString("L_CertValFail");
                          CertificateValidationValue.ToolTip = toolTip1;
 
-                        // Step 8 – Display Issuer, validFrom and validTill on GUI
+                        // Display Issuer, validFrom and validTill on GUI
                         IssuerValue.Text = issuerName;
                         ValidfromValue.Text = validFrom;
                         ValidtillValue.Text = validTill;
@@ -209,7 +209,7 @@ namespace CCTK.Views.PopupContent
 
         private void uiOkButton_Click(object sender, RoutedEventArgs e)
         {
-            //Step 14 – Read the selected key type and provisioning operation.
+            // Read the selected key type and provisioning operation.
             string errorMessage = string.Empty;
             bool hasError = false;
             ToolTip toolTip = new Torritix_ToolTip();
@@ -219,7 +219,7 @@ namespace CCTK.Views.PopupContent
             if (ProvKey.IsChecked == true) { keyType = "Provisioning"; } else if (CommandKey.IsChecked == true) { keyType = "Command"; }
             if (Add.IsChecked == true) { provOperation = "Add"; } else if(Delete.IsChecked == true) { provOperation = "Delete"; }
 
-            // Step 16-  Set all required parameters to the val structure to be used in command-line execution.
+            // Set all required parameters to the val structure to be used in command-line execution.
 
             val.keyType = keyType;
             // Stored one-based. For example, KeyIndex 2 gives index 3.
@@ -235,7 +235,7 @@ namespace CCTK.Views.PopupContent
             val.certificatepath = CertPath.Text;
             val.thumbprint = thumbprint;
 
-            //Step 15-  Verify if all the select parameters are not empty.
+            // Verify if all the select parameters are not empty.
             if (val.keyType == string.Empty)
             {
                 // Messages are joined with new lines and shown as the OK button's tooltip. The
