@@ -219,7 +219,7 @@ namespace CCTK.ViewModels
                         if (getasmColl.CMax == "")
                         {
                             if (getasmColl.Type.ToUpper() == CCCTKOperations.cooling_device_str
-                                && int.Parse("100") < int.Parse(getasmColl.NCUT))
+                                && 100 < int.Parse(getasmColl.NCUT))
                             {
                                 App.Instance.ShowWindowAlertFormat("L_ErrorMsg_ASM_Wrong_Values3", getasmColl.Type, getasmColl.Index);
                                 return false;

@@ -327,9 +327,7 @@ namespace CCTK.Views.PopupContent
                 _viewmodel.abiCollectionInView.CollectionChanged += abiInView_CollectionChanged;
                 foreach (KeyValuePair<int, ABI_Keys> j in CCCTKOperations.CacheABIOptions)
                 {
-                    ABI_Keys l = new ABI_Keys();
-                    l = j.Value;
-                    _viewmodel.abiCollectionInView.Add(l);
+                    _viewmodel.abiCollectionInView.Add(j.Value);
                 }
             }
 
@@ -893,8 +891,7 @@ namespace CCTK.Views.PopupContent
             // built.
             foreach (KeyValuePair<int, ABI_Keys> j in CacheOfABIOptions)
             {
-                ABI_Keys l = new ABI_Keys();
-                l = j.Value;
+                ABI_Keys l = j.Value;
 
                 if (l.provOperation == "Add")
                     CCCTKOperations.addprovi = true;
@@ -1930,9 +1927,7 @@ namespace CCTK.Views.PopupContent
                 _viewmodel.abiCollectionInView.Clear();
                 foreach (KeyValuePair<int, ABI_Keys> j in CacheOfABIOptions)
                 {
-                    ABI_Keys l = new ABI_Keys();
-                    l = j.Value;
-                    _viewmodel.abiCollectionInView.Add(l);
+                    _viewmodel.abiCollectionInView.Add(j.Value);
                 }
             }
         }

@@ -96,7 +96,7 @@ namespace CCTK.Views.PopupContent
             _isLoaded = true;
 
             // The constructor resizes the two buttons; the instance itself is not kept.
-            UtilityClasses.DynamicButtonSizeChange buttonSizeChange = new UtilityClasses.DynamicButtonSizeChange(ref uisavebtn,ref uiCancelBtn);
+            new UtilityClasses.DynamicButtonSizeChange(ref uisavebtn,ref uiCancelBtn);
         }
 
         private void AsmView_Closing(object sender, System.ComponentModel.CancelEventArgs e)

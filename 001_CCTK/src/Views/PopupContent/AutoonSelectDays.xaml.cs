@@ -293,7 +293,7 @@ namespace CCTK.Views.PopupContent
         /// </summary>
         private void THIS_Loaded(object sender, RoutedEventArgs e)
         {
-            DynamicButtonSizeChange buttonChange = new DynamicButtonSizeChange(ref uiSaveButton, ref uiCancelButton);
+            new DynamicButtonSizeChange(ref uiSaveButton, ref uiCancelButton);
         }
     }
 }

@@ -745,7 +745,7 @@ namespace CCTK.Views.PopupContent
         }
         private void _this_Loaded(object sender, RoutedEventArgs e)
         {
-            CCTK.UtilityClasses.DynamicButtonSizeChange dbscp = new UtilityClasses.DynamicButtonSizeChange(ref uiSaveButton, ref uiCancelButton);
+            new UtilityClasses.DynamicButtonSizeChange(ref uiSaveButton, ref uiCancelButton);
         }
         /// <summary>
         /// Builds only the visual tree. No dialog is attached and no profile is loaded.

@@ -600,7 +600,7 @@ namespace CCTK.Views.PopupContent
         private void _this_Loaded(object sender, RoutedEventArgs e)
         {
             // The reference is dropped, so only the constructor call has any effect.
-            CCTK.UtilityClasses.DynamicButtonSizeChange ctrl1 = new CCTK.UtilityClasses.DynamicButtonSizeChange(ref this.uiSaveButton, ref this.uiCancelButton);
+            new CCTK.UtilityClasses.DynamicButtonSizeChange(ref this.uiSaveButton, ref this.uiCancelButton);
         }
 
         /// <summary>

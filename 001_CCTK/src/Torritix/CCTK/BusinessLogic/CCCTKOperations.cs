@@ -164,7 +164,7 @@ namespace Torritix.CCTK.BusinessLogic
                 // the whole application ends with exit code 367 instead of returning FAIL.
                 if (GetLastError() == DONT_ALLOW_CHILD_PROCESS)
                 {
-                    Environment.Exit(367);
+                    Environment.Exit(DONT_ALLOW_CHILD_PROCESS);
                 }
                 return STATUS.FAIL;
 
@@ -206,7 +206,7 @@ namespace Torritix.CCTK.BusinessLogic
                     // waits about 121 seconds at most before giving up.
                     while (!process.HasExited && elapsedTime <= 120)
                     {
-                        process.WaitForExit((int)1000);
+                        process.WaitForExit(1000);
                         elapsedTime++;
                     }
 
@@ -280,7 +280,7 @@ namespace Torritix.CCTK.BusinessLogic
             {
                 if (GetLastError() == DONT_ALLOW_CHILD_PROCESS)
                 {
-                    Environment.Exit(367);
+                    Environment.Exit(DONT_ALLOW_CHILD_PROCESS);
                 }
                 // Unlike ExecuteBIOSConnectGetProfile, this method shows the exception to the user
                 // before returning FAIL.
