@@ -5,6 +5,7 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Security.Cryptography;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
@@ -326,14 +327,14 @@ namespace CCTK.Views.PopupContent
 				xmlWriter.WriteStartElement("ABI");
 				xmlWriter.WriteStartElement("ABI_Keys");
 				xmlWriter.WriteStartElement("Provisioning_Key");
-				xmlWriter.WriteElementString("Private", provpvtkey);
-				xmlWriter.WriteElementString("PrivatePass", provpvtkeypass);
+				xmlWriter.WriteElementString("Private", Protect(provpvtkey));
+				xmlWriter.WriteElementString("PrivatePass", Protect(provpvtkeypass));
 				xmlWriter.WriteElementString("Public", provpubkey);
 				xmlWriter.WriteElementString("Certificate", provcert);
 				xmlWriter.WriteFullEndElement();
 				xmlWriter.WriteStartElement("Command_Key1");
-				xmlWriter.WriteElementString("Private", compvtkey);
-				xmlWriter.WriteElementString("PrivatePass", compvtkeypass);
+				xmlWriter.WriteElementString("Private", Protect(compvtkey));
+				xmlWriter.WriteElementString("PrivatePass", Protect(compvtkeypass));
 				xmlWriter.WriteElementString("Public", compubkey);
 				xmlWriter.WriteElementString("Certificate", comcert);
 				xmlWriter.WriteFullEndElement();
@@ -344,6 +345,15 @@ namespace CCTK.Views.PopupContent
 			}
 			_dialogBox.DialogResult = true;
 			_dialogBox.Close();
+		}
+
+		/// <summary>
+		/// A private key or its password as Base64 of DPAPI data for the current user, so the key
+		/// file holds neither in plain text.
+		/// </summary>
+		private static string Protect(string value)
+		{
+			return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value ?? string.Empty), null, DataProtectionScope.CurrentUser));
 		}
 
 		private void OnOkClick(object sender, RoutedEventArgs e)
