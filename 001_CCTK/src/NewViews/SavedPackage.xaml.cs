@@ -220,7 +220,8 @@ namespace CCTK.NewViews
         /// <summary>
         /// Handler for the mode radio buttons. When unsaved changes exist and the user declines to
         /// discard them, the click is swallowed. If the new mode fails to load, the previously
-        /// selected button is checked again and stays the remembered choice.
+        /// selected button is checked again and stays the remembered choice; with none yet, the
+        /// clicked button is unchecked.
         /// </summary>
         private void ChangeView_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -241,7 +242,10 @@ namespace CCTK.NewViews
 
                 if (!DoChoiceSelection())
                 {
-                    _desiredButtonToSelect.IsChecked = true;
+                    if (_desiredButtonToSelect != null)
+                        _desiredButtonToSelect.IsChecked = true;
+                    else
+                        rb.IsChecked = false;
                     rb = (ControlLibrary.Controls.Torritix_ChooserRadioButton)_desiredButtonToSelect;
                 }
 
