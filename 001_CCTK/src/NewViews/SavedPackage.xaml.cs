@@ -1784,8 +1784,9 @@ namespace CCTK.NewViews
                     }
                     // The string returned from the tool's standard output is treated as the path
                     // of a file that holds the decrypted text. That file is read and then deleted.
+                    // An empty string (the tool failed or timed out) reads as no text.
                     output = DecryptOldMethod(CCCTKOperations.CctkExePath, arguments);
-                    result = File.ReadAllText(output);
+                    result = string.IsNullOrEmpty(output) ? string.Empty : File.ReadAllText(output);
 
                     if (File.Exists(output))
                     {
@@ -1867,7 +1868,7 @@ namespace CCTK.NewViews
 
 
                                 output = DecryptOldMethod(CCCTKOperations.CctkExePath, arguments);
-                                result = File.ReadAllText(output);
+                                result = string.IsNullOrEmpty(output) ? string.Empty : File.ReadAllText(output);
 
                                 if (File.Exists(output))
                                 {
