@@ -796,6 +796,7 @@ namespace CCTK.NewViews
                     if (option != null)
                     {
                         option.ValuetoSet = "Enabled";
+                        option.ShouldBeExported = true;
                     }
                 }
                 else if (CCCTKOperations.key.CompareTo(true) == 0)
