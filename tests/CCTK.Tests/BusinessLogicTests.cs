@@ -62,7 +62,7 @@ namespace CCTK.Tests
         }
 
         [Theory]
-        [InlineData("WriteConnectionProfileXml", "ReadConnectionProfile", "ConnectionProfile.xml", "Wi-Fi,MySsid,key1,SHA256,abc,sig,True,False")]
+        [InlineData("WriteConnectionProfileXml", "ReadConnectionProfile", "ConnectionProfile.xml", "Wi-Fi,My%2CSsid,50%25%2Ckey,SHA256,abc,sig,True,False")]
         [InlineData("WriteCloudProfileXml", "ReadCloudAppProfile", "CloudAppProfile.xml", "Https,https://h/app,CERT,Json,https://h/app,True,RCERT,SHA256,abc,sig")]
         [InlineData("WriteFOTAProfileXml", "ReadFotaProfile", "FotaProfile.xml", "Https,https://h/fw,CERT,Json,https://h/fw,False,RCERT,SHA256,abc,sig")]
         [InlineData("WriteHttpBootProfileXml", "ReadHttpBootProfile", "HttpBootProfile.xml", "Https,https://h/boot.iso,CERT,SHA256,abc,sig")]
@@ -77,6 +77,8 @@ namespace CCTK.Tests
                 Call(writer, csv, false);
                 string xml = File.ReadAllText(Path.Combine(_dir, file));
                 Assert.StartsWith("<?xml", xml);
+                // A comma or percent sign inside a field is escaped in the list, plain in the XML.
+                Assert.DoesNotContain("%2C", xml);
                 Assert.Equal(csv, Call(reader, xml));
 
                 // A list that is not a whole profile leaves no file behind.

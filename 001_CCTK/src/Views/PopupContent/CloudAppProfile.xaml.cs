@@ -270,9 +270,9 @@ namespace CCTK.Views.PopupContent
                 {
                     // The layout is ten fields in order: URL type, URL, request certificate,
                     // format, response URL, signed flag, response certificate, algorithm, digest,
-                    // sign value. Fewer than ten fields makes the indexing throw, and a comma
-                    // inside any field shifts every later one.
-                    SplitList = cloudProfileVal.Split(',');
+                    // sign value. Fewer than ten fields makes the indexing throw. Each field was
+                    // escaped when joined, so a comma inside one stays in it.
+                    SplitList = CCCTKOperations.SplitProfileFields(cloudProfileVal);
                     urlType = SplitList[0];
                     urlVal = SplitList[1];
                     certificate = SplitList[2];
@@ -310,16 +310,16 @@ namespace CCTK.Views.PopupContent
             // The field order matches the load split: ten fields joined by nine commas. With only
             // URL type http and format xml set, this gives "http,,,xml,,False,,,,", which splits
             // back into ten items.
-            val = urlType + ",";
-            val = val + urlVal + ",";
-            val = val + certificate + ",";
-            val = val + urlFormat + ",";
-            val = val + responseURL + ",";
+            val = CCCTKOperations.EscapeProfileField(urlType) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(urlVal) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(certificate) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(urlFormat) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(responseURL) + ",";
             val = val + (signed ? "True," : "False,");
-            val = val + responseCertificate + ",";
-            val = val + algorithm + ",";
-            val = val + digest + ",";
-            val = val + sign;
+            val = val + CCCTKOperations.EscapeProfileField(responseCertificate) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(algorithm) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(digest) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(sign);
             _dialogBox.DialogResult = true;
             _dialogBox.Close();
 

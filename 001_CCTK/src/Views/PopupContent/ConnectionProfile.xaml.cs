@@ -217,7 +217,7 @@ namespace CCTK.Views.PopupContent
                 }
                 else if (connProfileVal != __notSpecified)
                 {
-                    SplitList = connProfileVal.Split(',');
+                    SplitList = CCCTKOperations.SplitProfileFields(connProfileVal);
                     preferredInterface = SplitList[0];
                     // Selection by index follows the item order in the XAML: Wired 0, Wi-Fi 1,
                     // Auto 2. Reordering the items requires changing these indices.
@@ -262,14 +262,14 @@ namespace CCTK.Views.PopupContent
         {
 
             // The field order matches the load split. The key goes out as plain text inside the
-            // comma-separated value, and a comma in any field shifts the fields after it on load.
-            val = preferredInterface + ",";
-            val = val + ssidName + ",";
-            val = val + PreSharedKey.Password + ",";
-            val = val + algorithm + ",";
-            val = val + digest + ",";
-            val = val + sign + ",";
-            val = val + autointerface + ",";
+            // comma-separated value; each field is escaped, so a comma in it stays in its field.
+            val = CCCTKOperations.EscapeProfileField(preferredInterface) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(ssidName) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(PreSharedKey.Password) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(algorithm) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(digest) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(sign) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(autointerface) + ",";
             // Concatenating a bool writes "True" or "False", the exact text the loader compares
             // against; anything else loads unchecked.
             val = val + ssidHidden;

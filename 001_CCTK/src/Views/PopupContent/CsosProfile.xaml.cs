@@ -387,7 +387,7 @@ namespace CCTK.Views.PopupContent
                     // fields, 9 OAuth signed, 10 OAuth response certificate, 11–15 endpoint
                     // fields, 16 signed, 17 response certificate, 18–20 algorithm, digest, sign.
                     // Changing a position on either side breaks profiles already saved.
-                    x = values.Split(',');
+                    x = Torritix.CCTK.BusinessLogic.CCCTKOperations.SplitProfileFields(values);
                     // Only the exact, case-sensitive "True" written by OnSaveCLick reads as
                     // checked. Any other text, including "true", loads as false.
                     oauthenabled = x[0] == "True" ? true : false;
@@ -432,28 +432,28 @@ namespace CCTK.Views.PopupContent
             // every text empty and all flags off the result is "False" + 9 commas + "False" + 7
             // commas + "False" + 4 commas.
             val = (oauthenabled == true) ? "True," : "False,";
-            val = val + clientID + ",";
-            val = val + clientSecret + ",";
-            val = val + oauthgrant + ",";
-            val = val + oauthurlType + ",";
-            val = val + oauthurl + ",";
-            val = val + oauthcertificate + ",";
-            val = val + oauthurlformat + ",";
-            val = val + oauthresponseURL + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(clientID) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(clientSecret) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(oauthgrant) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(oauthurlType) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(oauthurl) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(oauthcertificate) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(oauthurlformat) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(oauthresponseURL) + ",";
             val = val + (oauthSigned == true ? "True," : "False,");
-            val = val + oauthresponseCertificate + ",";
-            val = val + urlType + ",";
-            val = val + urlVal + ",";
-            val = val + certificate + ",";
-            val = val + urlFormat + ",";
-            val = val + responseURL + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(oauthresponseCertificate) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(urlType) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(urlVal) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(certificate) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(urlFormat) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(responseURL) + ",";
             val = val + (signed == true ? "True," : "False,");
-            val = val + responseCertificate + ",";
-            val = val + algorithm + ",";
-            val = val + digest + ",";
-            // The last field has no trailing comma, so Split(',') on load yields exactly 21
-            // entries.
-            val += sign;
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(responseCertificate) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(algorithm) + ",";
+            val = val + Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(digest) + ",";
+            // The last field has no trailing comma, and each field is escaped, so the split on
+            // load yields exactly 21 entries.
+            val += Torritix.CCTK.BusinessLogic.CCCTKOperations.EscapeProfileField(sign);
             // val is complete before DialogResult is set and the dialog closes. Cancel never
             // touches it, so it keeps its earlier content.
             _dialogBox.DialogResult = true;

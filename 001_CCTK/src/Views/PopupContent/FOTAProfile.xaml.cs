@@ -279,9 +279,9 @@ namespace CCTK.Views.PopupContent
                 else
                 {
                     // The text needs at least ten comma-separated fields, or indexing throws. A
-                    // comma inside any field, such as one in certificate text from a non-PEM file,
-                    // shifts every later field.
-                    FotaVal = _val.Split(',');
+                    // comma inside a field, such as one in certificate text from a non-PEM file,
+                    // was escaped when joined, so it stays in its field.
+                    FotaVal = CCCTKOperations.SplitProfileFields(_val);
                     urlType = FotaVal[0];
                     urlVal = FotaVal[1];
                     certificate = FotaVal[2];
@@ -333,16 +333,16 @@ namespace CCTK.Views.PopupContent
         /// </summary>
         private void OnSaveCLick(object sender, RoutedEventArgs e)
         {
-            val = urlType + ",";
-            val = val + urlVal + ",";
-            val = val + certificate + ",";
-            val = val + urlFormat + ",";
-            val = val + responseURL + ",";
+            val = CCCTKOperations.EscapeProfileField(urlType) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(urlVal) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(certificate) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(urlFormat) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(responseURL) + ",";
             val = val + (signed ? "True," : "False,");
-            val = val + responseCertificate + ",";
-            val = val + algorithm + ",";
-            val = val + digest + ",";
-            val = val + sign;
+            val = val + CCCTKOperations.EscapeProfileField(responseCertificate) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(algorithm) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(digest) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(sign);
             _dialogBox.DialogResult = true;
             _dialogBox.Close();
         }

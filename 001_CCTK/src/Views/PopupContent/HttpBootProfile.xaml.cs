@@ -204,8 +204,8 @@ namespace CCTK.Views.PopupContent
                 else
                 {
                     // The text needs at least six comma-separated fields, or indexing throws. A
-                    // comma inside any field shifts every later one.
-                    FotaVal = _val.Split(',');
+                    // comma inside a field was escaped when joined, so it stays in its field.
+                    FotaVal = CCCTKOperations.SplitProfileFields(_val);
                     urlType = FotaVal[0];
                     urlVal = FotaVal[1];
                     certificate = FotaVal[2];
@@ -248,12 +248,12 @@ namespace CCTK.Views.PopupContent
         /// </summary>
         private void OnSaveCLick(object sender, RoutedEventArgs e)
         {
-            val = urlType + ",";
-            val = val + urlVal + ",";
-            val = val + certificate + ",";
-            val = val + algorithm + ",";
-            val = val + digest + ",";
-            val = val + sign;
+            val = CCCTKOperations.EscapeProfileField(urlType) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(urlVal) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(certificate) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(algorithm) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(digest) + ",";
+            val = val + CCCTKOperations.EscapeProfileField(sign);
             _dialogBox.DialogResult = true;
             _dialogBox.Close();
         }

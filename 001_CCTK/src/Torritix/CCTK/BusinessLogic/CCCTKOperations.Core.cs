@@ -816,8 +816,26 @@ namespace Torritix.CCTK.BusinessLogic
         /// </summary>
         private static string[] ProfileFields(string csv, int count)
         {
-            string[] fields = (csv ?? string.Empty).Split(',');
+            string[] fields = SplitProfileFields(csv ?? string.Empty);
             return fields.Length == count ? fields : null;
+        }
+
+        /// <summary>
+        /// One field of a profile's comma list, with '%' and ',' written as %25 and %2C, so that a
+        /// comma inside an SSID, key, URL or certificate text does not split the field.
+        /// </summary>
+        public static string EscapeProfileField(string field)
+        {
+            return (field ?? string.Empty).Replace("%", "%25").Replace(",", "%2C");
+        }
+
+        /// <summary>
+        /// Splits a profile's comma list into its fields, each read back as EscapeProfileField
+        /// wrote it.
+        /// </summary>
+        public static string[] SplitProfileFields(string csv)
+        {
+            return csv.Split(',').Select(field => field.Replace("%2C", ",").Replace("%25", "%")).ToArray();
         }
 
         /// <summary>

@@ -532,16 +532,16 @@ namespace Torritix.CCTK.BusinessLogic
 
                 CacheBIOSConnectConnectionProfile.Add(val, profile);
 
-                // The field order here is the contract for callers that split on ','. A comma
-                // inside any value would shift every later field.
-                result += profile.preferredInterface + "," +
-                          profile.ssidNameVal + "," +
-                          profile.PreSharedKeyVal + "," +
-                          profile.AlgorithmVal + "," +
-                          profile.DigestVal + "," +
-                          profile.SignValueVal + "," +
-                          profile.AutoInterface + "," +
-                          profile.ssidHidden;
+                // The field order here is the contract for callers that split on ','. Each value
+                // is escaped, so a comma inside it stays in its field.
+                result += EscapeProfileField(profile.preferredInterface) + "," +
+                          EscapeProfileField(profile.ssidNameVal) + "," +
+                          EscapeProfileField(profile.PreSharedKeyVal) + "," +
+                          EscapeProfileField(profile.AlgorithmVal) + "," +
+                          EscapeProfileField(profile.DigestVal) + "," +
+                          EscapeProfileField(profile.SignValueVal) + "," +
+                          EscapeProfileField(profile.AutoInterface) + "," +
+                          EscapeProfileField(profile.ssidHidden);
             }
             catch (Exception)
             {
@@ -591,16 +591,16 @@ namespace Torritix.CCTK.BusinessLogic
 
                 // There are ten fields in a fixed order, and responseUrl sits between urlFormat
                 // and signed. Callers that split this string depend on that order.
-                result += profile.urlType + "," +
-                       profile.urlVal + "," +
-                       profile.urlCert + "," +
-                       profile.urlFormat + "," +
-                      profile.responseUrl + "," +
-                       profile.signed + "," +
-                       profile.responseUrlCert + "," +
-                       profile.AlgorithmVal + "," +
-                       profile.DigestVal + "," +
-                       profile.SignValueVal;
+                result += EscapeProfileField(profile.urlType) + "," +
+                       EscapeProfileField(profile.urlVal) + "," +
+                       EscapeProfileField(profile.urlCert) + "," +
+                       EscapeProfileField(profile.urlFormat) + "," +
+                      EscapeProfileField(profile.responseUrl) + "," +
+                       EscapeProfileField(profile.signed) + "," +
+                       EscapeProfileField(profile.responseUrlCert) + "," +
+                       EscapeProfileField(profile.AlgorithmVal) + "," +
+                       EscapeProfileField(profile.DigestVal) + "," +
+                       EscapeProfileField(profile.SignValueVal);
             }
             catch (Exception)
             {
@@ -646,16 +646,16 @@ namespace Torritix.CCTK.BusinessLogic
                 profile.responseUrl = profile.urlVal;
                 CacheBIOSConnectFOTAProfile.Add(val, profile);
 
-                result += profile.urlType + "," +
-                       profile.urlVal + "," +
-                       profile.urlCert + "," +
-                       profile.urlFormat + "," +
-                      profile.responseUrl + "," +
-                       profile.signed + "," +
-                       profile.responseUrlCert + "," +
-                       profile.AlgorithmVal + "," +
-                       profile.DigestVal + "," +
-                       profile.SignValueVal;
+                result += EscapeProfileField(profile.urlType) + "," +
+                       EscapeProfileField(profile.urlVal) + "," +
+                       EscapeProfileField(profile.urlCert) + "," +
+                       EscapeProfileField(profile.urlFormat) + "," +
+                      EscapeProfileField(profile.responseUrl) + "," +
+                       EscapeProfileField(profile.signed) + "," +
+                       EscapeProfileField(profile.responseUrlCert) + "," +
+                       EscapeProfileField(profile.AlgorithmVal) + "," +
+                       EscapeProfileField(profile.DigestVal) + "," +
+                       EscapeProfileField(profile.SignValueVal);
             }
             catch (Exception)
             {
@@ -693,12 +693,12 @@ namespace Torritix.CCTK.BusinessLogic
                 profile.SignValueVal = IntegrityInfo.Element("SignValue").Value.ToString();
                 CacheBIOSConnectHttpBootProfile.Add(val, profile);
 
-                result += profile.urlType + "," +
-                       profile.urlVal + "," +
-                       profile.urlCert + "," +
-                       profile.AlgorithmVal + "," +
-                       profile.DigestVal + "," +
-                       profile.SignValueVal;
+                result += EscapeProfileField(profile.urlType) + "," +
+                       EscapeProfileField(profile.urlVal) + "," +
+                       EscapeProfileField(profile.urlCert) + "," +
+                       EscapeProfileField(profile.AlgorithmVal) + "," +
+                       EscapeProfileField(profile.DigestVal) + "," +
+                       EscapeProfileField(profile.SignValueVal);
             }
             catch (Exception)
             {
@@ -767,27 +767,27 @@ namespace Torritix.CCTK.BusinessLogic
 
                 // There are 21 fields. The OAuth fields come first, then the main URL fields, then
                 // the integrity fields last. Callers must split using this order.
-                result += profile.oauthenabled + "," +
-                      profile.clientID + "," +
-                      profile.clientSecret + "," +
-                      profile.oauthgrant + "," +
-                      profile.oauthurlType + "," +
-                      profile.oauthurl + "," +
-                      profile.oauthcertificate + "," +
-                      profile.oauthurlFormat + "," +
-                      profile.oauthresponseURL + "," +
-                      profile.oauthSigned + "," +
-                      profile.oauthresponseCertificate + "," +
-                      profile.urlType + "," +
-                      profile.urlVal + "," +
-                      profile.urlCert + "," +
-                      profile.urlFormat + "," +
-                      profile.responseUrl + "," +
-                      profile.signed + "," +
-                      profile.responseUrlCert + "," +
-                      profile.AlgorithmVal + "," +
-                      profile.DigestVal + "," +
-                      profile.SignValueVal;
+                result += EscapeProfileField(profile.oauthenabled) + "," +
+                      EscapeProfileField(profile.clientID) + "," +
+                      EscapeProfileField(profile.clientSecret) + "," +
+                      EscapeProfileField(profile.oauthgrant) + "," +
+                      EscapeProfileField(profile.oauthurlType) + "," +
+                      EscapeProfileField(profile.oauthurl) + "," +
+                      EscapeProfileField(profile.oauthcertificate) + "," +
+                      EscapeProfileField(profile.oauthurlFormat) + "," +
+                      EscapeProfileField(profile.oauthresponseURL) + "," +
+                      EscapeProfileField(profile.oauthSigned) + "," +
+                      EscapeProfileField(profile.oauthresponseCertificate) + "," +
+                      EscapeProfileField(profile.urlType) + "," +
+                      EscapeProfileField(profile.urlVal) + "," +
+                      EscapeProfileField(profile.urlCert) + "," +
+                      EscapeProfileField(profile.urlFormat) + "," +
+                      EscapeProfileField(profile.responseUrl) + "," +
+                      EscapeProfileField(profile.signed) + "," +
+                      EscapeProfileField(profile.responseUrlCert) + "," +
+                      EscapeProfileField(profile.AlgorithmVal) + "," +
+                      EscapeProfileField(profile.DigestVal) + "," +
+                      EscapeProfileField(profile.SignValueVal);
             }
             catch (Exception)
             {
