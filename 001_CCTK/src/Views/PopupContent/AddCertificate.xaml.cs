@@ -124,9 +124,6 @@ namespace CCTK.Views.PopupContent
             // If file contents start from '-----BEGIN CERTIFICATE-----‘ , then only perform certificate validation
             if(cert.StartsWith("-----BEGIN CERTIFICATE-----"))
             {
-                    // This is stored before parsing. If parsing then throws, the stored text is
-                    // not cleared.
-                    certificate = cert;
                 int certlen = cert.Length;
 
 
@@ -137,6 +134,9 @@ namespace CCTK.Views.PopupContent
                      validFrom = ProvKeyCert.NotBefore.ToString();
                      validTill = ProvKeyCert.NotAfter.ToString();
                         thumbprint = ProvKeyCert.Thumbprint.ToString();
+                        // Stored only once parsing has succeeded, so a file that fails to parse
+                        // keeps the previous certificate with its details and path.
+                        certificate = cert;
 
                         DateTime currentDateTime = DateTime.Now;
 
