@@ -9,8 +9,10 @@ using System.Resources;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using CCTK.UpdateSyscfg;
 using Torritix.CCTK.BusinessLogic;
 using DialogResult = System.Windows.Forms.DialogResult;
@@ -476,8 +478,8 @@ namespace CCTK.NewViews
         }
 
         /// <summary>
-        /// Blocks the calling thread until the transfer completes, fails or is cancelled, polling
-        /// once a second. It returns false only when the host test fails or the operation reports
+        /// Waits until the transfer completes, fails or is cancelled, polling once a second while
+        /// the dispatcher keeps the window drawn. It returns false only when the host test fails or the operation reports
         /// an exception, so a cancelled transfer with no exception still returns true.
         /// </summary>
         public bool DownloadFile(string appName,
@@ -524,6 +526,10 @@ namespace CCTK.NewViews
             operation.NoProgressTimeout = 3600;
 
             operation.Start();
+            // This runs on the UI thread inside CheckAndUpdate, so the wait below lets the window
+            // draw the status while the transfer runs; the window takes no input until it ends.
+            Window window = Window.GetWindow(this);
+            window.IsEnabled = false;
             while (operation.TransferStatus != TransferOperationStatus.Completed &&
                operation.TransferStatus != TransferOperationStatus.Failed &&
                operation.TransferStatus != TransferOperationStatus.Canceled)
@@ -536,8 +542,11 @@ namespace CCTK.NewViews
                         break;
                     }
                 }
-                Thread.Sleep(1000);
+                DispatcherFrame frame = new DispatcherFrame();
+                Task.Delay(1000).ContinueWith(t => frame.Continue = false);
+                Dispatcher.PushFrame(frame);
             }
+            window.IsEnabled = true;
             if (operation.Exception != null) return false;
             return true;
         }
