@@ -82,9 +82,9 @@ namespace Torritix.Clarity.Controls
             DependencyProperty.Register("ControlsFillBrush", typeof(System.Windows.Media.SolidColorBrush), typeof(Torritix_WindowHeader),
             new FrameworkPropertyMetadata((System.Windows.Media.SolidColorBrush)null));
 
-        public System.Drawing.Brush ControlsFillBrush
+        public System.Windows.Media.SolidColorBrush ControlsFillBrush
         {
-            get { return (System.Drawing.Brush)this.GetValue(ControlsFillBrushProperty); }
+            get { return (System.Windows.Media.SolidColorBrush)this.GetValue(ControlsFillBrushProperty); }
             set { this.SetValue(ControlsFillBrushProperty, value); }
         }
 
