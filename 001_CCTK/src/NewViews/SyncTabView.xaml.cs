@@ -479,8 +479,9 @@ namespace CCTK.NewViews
 
         /// <summary>
         /// Waits until the transfer completes, fails or is cancelled, polling once a second while
-        /// the dispatcher keeps the window drawn. It returns false only when the host test fails or the operation reports
-        /// an exception, so a cancelled transfer with no exception still returns true.
+        /// the dispatcher keeps the window drawn. It returns false only when the host test fails
+        /// or the operation reports an exception, so a cancelled transfer with no exception still
+        /// returns true.
         /// </summary>
         public bool DownloadFile(string appName,
            Uri remote,
